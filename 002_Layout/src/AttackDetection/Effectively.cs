@@ -1,0 +1,18 @@
+namespace Layout.AttackDetection
+{
+
+    /// <summary>
+    /// Effectively
+    /// </summary>
+    public enum Effectively
+    {
+        /// <summary>
+        /// Effective
+        /// </summary>
+        Effective,
+        /// <summary>
+        /// Ineffective
+        /// </summary>
+        Ineffective
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Windows.Data;
+
+namespace Layout.Utility.Converter
+{
+    /// <summary>
+    /// Binds an enum property to a check state: the ConverterParameter holds an enum member name.
+    /// </summary>
+    public class EnumBooleanConverter : System.Windows.Data.IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            string parameterString = parameter as string;
+            // Returning UnsetValue without a string parameter makes the binding fall back, instead
+            // of failing.
+            if (parameterString == null)
+            {
+                return System.Windows.DependencyProperty.UnsetValue;
+            }
+
+            // value.GetType() throws on a null value, and undefined values (for example combined
+            // flags) give UnsetValue.
+            if (Enum.IsDefined(value.GetType(), value) == false)
+            {
+                return System.Windows.DependencyProperty.UnsetValue;
+            }
+
+            // Enum.Parse throws ArgumentException if the parameter does not name a member of
+            // value's type; the match is case-sensitive.
+            object parameterValue = Enum.Parse(value.GetType(), parameterString);
+            bool result = parameterValue.Equals(value);
+
+            return result;
+        }
+
+        /// <summary>
+        /// This returns the parameter's enum value whatever value is, so unchecking a control also
+        /// writes that member back.
+        /// </summary>
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            string parameterString = parameter as string;
+            if (parameterString == null)
+            {
+                return System.Windows.DependencyProperty.UnsetValue;
+            }
+
+            // targetType must be the enum type of the source property, or Enum.Parse throws.
+            object parameterValue = Enum.Parse(targetType, parameterString);
+
+            return parameterValue;
+        }
+    }
+}
