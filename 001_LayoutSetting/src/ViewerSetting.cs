@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 using Common;
-using Bravolia.Audit;
+using Layout.AgentClient;
 
 namespace Layout.Setting
 {

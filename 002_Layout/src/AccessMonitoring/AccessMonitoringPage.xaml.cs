@@ -142,7 +142,7 @@ namespace Layout.AccessMonitoring
                     catch (Exception ex)
                     {
                         // エラー処理
-                        if (ErrorManager.JudgeMainOperationWindowError(true, "アクセス監視画面 内容 更新 非同期中", ex))
+                        if (Layout.Utility.Message.ErrorManager.JudgeMainOperationWindowError(true, "アクセス監視画面 内容 更新 非同期中", ex))
                         {
                             // 再接続不可エラー
                             // ログアウトをして、認証画面を表示する

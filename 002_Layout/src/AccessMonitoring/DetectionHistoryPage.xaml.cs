@@ -665,9 +665,9 @@ namespace Layout.AccessMonitoring
 
                 // The running search is looked up by AdjustServerID, not ServerID. A missing or
                 // null entry means there is nothing to cancel, and the click does nothing.
-                if (AuditLogDisp.AsyncAuditLogDispDictionary.ContainsKey(searchPageModel.TargetAgentServerInfo.AdjustServerID))
+                if (AsyncAuditLogDispDictionary.ContainsKey(searchPageModel.TargetAgentServerInfo.AdjustServerID))
                 {
-                    AuditLogDisp asyncAuditLogDisp = AuditLogDisp.AsyncAuditLogDispDictionary[searchPageModel.TargetAgentServerInfo.AdjustServerID];
+                    AuditLogDisp asyncAuditLogDisp = AsyncAuditLogDispDictionary[searchPageModel.TargetAgentServerInfo.AdjustServerID];
                     if (asyncAuditLogDisp != null)
                     {
                         asyncAuditLogDisp.CancelSearch();

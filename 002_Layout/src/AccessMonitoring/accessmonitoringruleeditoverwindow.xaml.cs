@@ -71,6 +71,13 @@ namespace Layout.AccessMonitoring
             // its rule_id is set.
             AccessMonitoringRuleEditWindowModel AccessMonitoringRuleEditWindowModel = (AccessMonitoringRuleEditWindowModel)DataContext;
 
+            // 編集時と同じく、作成日時の終了を 9999/12/31 23:59:59.999 にする
+            AccessMonitoringRuleEditWindowModel.RuleInfo.condition.time_created_end_date = "9999/12/31";
+            AccessMonitoringRuleEditWindowModel.RuleInfo.condition.time_created_end_hour = "23";
+            AccessMonitoringRuleEditWindowModel.RuleInfo.condition.time_created_end_minute = "59";
+            AccessMonitoringRuleEditWindowModel.RuleInfo.condition.time_created_end_second = "59";
+            AccessMonitoringRuleEditWindowModel.RuleInfo.condition.time_created_end_millisecond = "999";
+
             // システム設定を取得してモデルにセットする
             AccessMonitoringRuleEditWindowModel.SystemSetting = AgentClientManager.getInstance().GetSystemSettingCtrlClient().getAgentSetting(ServerID);
         }

@@ -9,7 +9,6 @@ using System.Security;
 using System.Security.Authentication;
 using System.Windows;
 using System.Windows.Controls;
-using Bravolia.Audit;
 using Layout.AgentPrmClient;
 using Common.http;
 

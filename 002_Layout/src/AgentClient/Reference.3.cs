@@ -51,6 +51,18 @@ namespace Layout.AgentClient {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         NotSupportAgentVersion = 203,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ConnectionStartTimeOver = 204,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ConnectionFailed = 205,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ConnectionClosed = 206,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        UnknownError = 207,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

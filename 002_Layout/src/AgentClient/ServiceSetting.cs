@@ -16,25 +16,25 @@ namespace Layout.AgentClient
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private AccessMonitoringNotifingSetting AccessMonitoringNotifingField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Bravolia.Audit.AttackDetectionSettingBean AttackDetectionSettingBeanField;
+        private AttackDetectionSettingBean AttackDetectionSettingBeanField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Bravolia.Audit.BasicSetting BasicField;
+        private BasicSetting BasicField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Bravolia.Audit.CSVOutputStatus CSVOutputStatusField;
+        private CSVOutputStatus CSVOutputStatusField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string DB_Data_DirField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Bravolia.Audit.DomainSetting DomainField;
+        private DomainSetting DomainField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private int Install_DOWField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Bravolia.Audit.ProxySetting LicenseProxyField;
+        private ProxySetting LicenseProxyField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Bravolia.Audit.MailSetting MailField;
+        private MailSetting MailField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string MaintenanceJobStartHMField;
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Bravolia.Audit.ReportMailSetting ReportMailField;
+        private ReportMailSetting ReportMailField;
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -59,7 +59,7 @@ namespace Layout.AgentClient
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Bravolia.Audit.AttackDetectionSettingBean AttackDetectionSettingBean {
+        public AttackDetectionSettingBean AttackDetectionSettingBean {
             get {
                 return this.AttackDetectionSettingBeanField;
             }
@@ -72,7 +72,7 @@ namespace Layout.AgentClient
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Bravolia.Audit.BasicSetting Basic {
+        public BasicSetting Basic {
             get {
                 return this.BasicField;
             }
@@ -85,7 +85,7 @@ namespace Layout.AgentClient
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Bravolia.Audit.CSVOutputStatus CSVOutputStatus {
+        public CSVOutputStatus CSVOutputStatus {
             get {
                 return this.CSVOutputStatusField;
             }
@@ -111,7 +111,7 @@ namespace Layout.AgentClient
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Bravolia.Audit.DomainSetting Domain {
+        public DomainSetting Domain {
             get {
                 return this.DomainField;
             }
@@ -137,7 +137,7 @@ namespace Layout.AgentClient
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Bravolia.Audit.ProxySetting LicenseProxy {
+        public ProxySetting LicenseProxy {
             get {
                 return this.LicenseProxyField;
             }
@@ -150,7 +150,7 @@ namespace Layout.AgentClient
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Bravolia.Audit.MailSetting Mail {
+        public MailSetting Mail {
             get {
                 return this.MailField;
             }
@@ -176,7 +176,7 @@ namespace Layout.AgentClient
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Bravolia.Audit.ReportMailSetting ReportMail {
+        public ReportMailSetting ReportMail {
             get {
                 return this.ReportMailField;
             }

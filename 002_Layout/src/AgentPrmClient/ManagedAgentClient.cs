@@ -1,6 +1,7 @@
 namespace Layout.AgentPrmClient {
     using System.Runtime.Serialization;
     using System;
+    using Layout.AgentClient;
     
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -5,7 +5,6 @@ using Layout.AgentClient;
 using Layout.Setting;
 using System.Windows;
 using Layout.Utility.Message;
-using Layout.Utility.Enumeration;
 
 namespace Layout.AttackDetection
 {

@@ -3,18 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Layout.Framework;
 using Layout.Utility.Message;
-using Layout.AudIT.Sa.Common;
 using Layout.AgentClient;
 using Layout.Setting;
 using Layout.Utility;
-using Layout.Utility.Enumeration;
-using Layout.Utility.Component.ContextMenu;
-using Layout.Setting.ServerInfo.Tab.TreePart.ContextMenu;
-using Layout.Setting.ServerInfo.Tab.ScheduleTable.ContextMenu;
 using Layout.Operation;
-using Layout.Setting.ServerInfo.Tab.TreePart;
 using System.Net;
 
 namespace Layout.AttackDetection
@@ -115,12 +108,14 @@ namespace Layout.AttackDetection
             }
             catch (Exception ex)
             {
-                // When the error handler returns true, the window closes and the owner logs out.
-                // This assumes Owner is a MainOperationWindow, and the cast throws otherwise.
+                // When the error handler returns true, the window closes and the main window logs
+                // out.
                 if (ErrorManager.JudgeSubWindowError(true, "攻撃検知 自動ブロック 除外設定 保存 キャンセル中", ex))
                 {
+                    // The main window is found two owners up (this window is opened from the
+                    // advanced settings window), resolved before Close.
+                    MainOperationWindow parent = (MainOperationWindow)(Owner.Owner);
                     Close();
-                    MainOperationWindow parent = (MainOperationWindow)Owner;
                     parent.Logout();
                 }
             }
@@ -146,8 +141,8 @@ namespace Layout.AttackDetection
             {
                 if (ErrorManager.JudgeSubWindowError(true, "攻撃検知 自動ブロック 除外設定 保存中", ex))
                 {
+                    MainOperationWindow parent = (MainOperationWindow)(Owner.Owner);
                     Close();
-                    MainOperationWindow parent = (MainOperationWindow)Owner;
                     parent.Logout();
                 }
             }
@@ -274,8 +269,8 @@ namespace Layout.AttackDetection
             {
                 if (ErrorManager.JudgeSubWindowError(true, "攻撃検知 自動ブロック 除外設定 追加中", ex))
                 {
+                    MainOperationWindow parent = (MainOperationWindow)(Owner.Owner);
                     Close();
-                    MainOperationWindow parent = (MainOperationWindow)Owner;
                     parent.Logout();
                 }
             }
@@ -319,8 +314,8 @@ namespace Layout.AttackDetection
             {
                 if (ErrorManager.JudgeSubWindowError(true, "攻撃検知 自動ブロック 除外設定 削除中", ex))
                 {
+                    MainOperationWindow parent = (MainOperationWindow)(Owner.Owner);
                     Close();
-                    MainOperationWindow parent = (MainOperationWindow)Owner;
                     parent.Logout();
                 }
             }

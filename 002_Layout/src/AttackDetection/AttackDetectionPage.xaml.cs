@@ -7,7 +7,6 @@ using System.Reflection;
 using log4net;
 using Layout.Operation;
 using System.IO;
-using Audit.Biz;
 using System.Windows;
 using System.Threading;
 using Layout.Utility;
@@ -359,17 +358,8 @@ namespace Layout.AttackDetection
                 //エージェントサービス情報取得
                 ManagedAgentServerInfo serverInfo = TargetMainOperationWindow.GetSelectedAgentServerInfo();
 
-                //ライセンス情報取得
-                LicenseSettingCtrlClient licenseSettingCtrlCli = AgentClientManager.getInstance().GetLicenseSettingCtrlClient();
-                // The license is asked of the server on every call; the local lapse and expiry
-                // flags used by CheckLicense are not consulted here.
-                LicenseInfo licenseInfo = licenseSettingCtrlCli.getRegisteredLicenseInfo(serverInfo.ServerID);
-                if (!licenseInfo.access_monitoring)
-                {
-                    // 稼働監視機能が使用出来ない。
-                    WindowUtility.ShowCautionMessageBox("注意", CautionMessages.MakeAboutCanNotAttackDetectionLicense());
-                    return;
-                }
+                //ライセンス確認
+                if (!CheckLicense()) return;
 
                 //通信処理
                 AttackDetectionCtrlClient cli = AgentClientManager.getInstance().GetAttackDetectionCtrlClient();
@@ -494,9 +484,9 @@ namespace Layout.AttackDetection
         {
             try
             {
-                // && short-circuits: a null target returns before any confirmation, and a declined
-                // prompt sends nothing.
-                if (target != null && ConfirmationMessages.MakeAboutCheckCancelBlock())
+                // && short-circuits: a null target returns before any confirmation, and a refused
+                // licence or a declined prompt sends nothing.
+                if (target != null && CheckLicense() && ConfirmationMessages.MakeAboutCheckCancelBlock())
                 {
                     String serverId = TargetMainOperationWindow.GetSelectedAgentServerInfo().ServerID;
                     //通信処理
@@ -526,9 +516,9 @@ namespace Layout.AttackDetection
         {
             try
             {
-                // Same order as CancelAttackBlock: a null target or a declined prompt means no
-                // request.
-                if (target != null && ConfirmationMessages.MakeAboutCheckSetBlock())
+                // Same order as CancelAttackBlock: a null target, a refused licence or a declined
+                // prompt means no request.
+                if (target != null && CheckLicense() && ConfirmationMessages.MakeAboutCheckSetBlock())
                 {
                     String serverId = TargetMainOperationWindow.GetSelectedAgentServerInfo().ServerID;
                     //通信処理

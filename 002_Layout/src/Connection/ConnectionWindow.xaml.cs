@@ -133,7 +133,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "マシンへの接続 読み込み完了後 処理中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "マシンへの接続 読み込み完了後 処理中", causeOfProblem: exception);
             }
         }
 
@@ -156,7 +156,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "マシンへの接続 サイズ変更 処理中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "マシンへの接続 サイズ変更 処理中", causeOfProblem: exception);
             }
         }
 
@@ -195,7 +195,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "マシンへの接続 場所変更 処理中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "マシンへの接続 場所変更 処理中", causeOfProblem: exception);
             }
         }
 
@@ -208,7 +208,7 @@ namespace Layout.Connection
         private void SetConnectionInfo()
         {
             ViewerSetting viewerSetting = ViewerSettingManager.GetViewerSettingFile();
-            Bravolia.Audit.ProxySetting vaServerProxy = viewerSetting.VAServerProxy;
+            ProxySetting vaServerProxy = viewerSetting.VAServerProxy;
 
             ConnectionWindowModel model = (ConnectionWindowModel)this.DataContext;
             model.VersionInfo = AssemblyInfoUtility.GetViewerVersionInfo();
@@ -231,7 +231,7 @@ namespace Layout.Connection
         private void UpdateVAServerProxy()
         {
             ViewerSetting viewerSetting = ViewerSettingManager.GetViewerSettingFile();
-            Bravolia.Audit.ProxySetting vaServerProxy = viewerSetting.VAServerProxy;
+            ProxySetting vaServerProxy = viewerSetting.VAServerProxy;
 
             ConnectionWindowModel model = (ConnectionWindowModel)this.DataContext;
             model.VAServerProxy = vaServerProxy;
@@ -267,7 +267,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "VAサーバープロキシ設定 画面 呼び出し中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "VAサーバープロキシ設定 画面 呼び出し中", causeOfProblem: exception);
             }
         }
 
@@ -294,7 +294,7 @@ namespace Layout.Connection
             else
             {
                 //不正なアクセスポイント入力エラー
-                throw ErrorManager.MakeAboutWrongDescriptionOfAccessPointError(whileProcessing: "マシンに接続中");
+                throw ErrorManager.MakeAboutWrongDescriptionOfAccessPointError(occurrenceLocation: "マシンに接続中");
             }
 
             //接続先の指定
@@ -334,7 +334,7 @@ namespace Layout.Connection
             catch (Exception exception)
             {
                 //非同期例外の積み上げ
-                ErrorManager.JudgeConnectionWindowAsyncError(whileProcessing: "接続 実行 処理中", inner: exception);
+                ErrorManager.JudgeConnectionWindowAsyncError(occurrenceLocation: "接続 実行 処理中", causeOfProblem: exception);
             }
         }
 
@@ -349,7 +349,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "接続 成功 処理中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "接続 成功 処理中", causeOfProblem: exception);
             }
         }
 
@@ -364,7 +364,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "接続 取り消し直後 処理中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "接続 取り消し直後 処理中", causeOfProblem: exception);
             }
         }
 
@@ -380,7 +380,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "接続 取り消し 処理中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "接続 取り消し 処理中", causeOfProblem: exception);
             }
         }
 
@@ -393,11 +393,11 @@ namespace Layout.Connection
         {
             try
             {
-                ErrorManager.JudgeConnectionWindowAsyncError(withShows: true, problematicTask: problematicTask);
+                ErrorManager.JudgeConnectionWindowAsyncError(isShowDialog: true, problematicTask: problematicTask);
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "接続 例外 処理中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "接続 例外 処理中", causeOfProblem: exception);
             }
         }
 
@@ -477,7 +477,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "マシンへの接続中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "マシンへの接続中", causeOfProblem: exception);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "マシンへの接続 画面 閉じる イベント中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "マシンへの接続 画面 閉じる イベント中", causeOfProblem: exception);
             }
         }
     }

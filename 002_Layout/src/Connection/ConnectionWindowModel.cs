@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Bravolia.Audit;
 using Layout.AgentClient;
 using Layout.Utility;
 

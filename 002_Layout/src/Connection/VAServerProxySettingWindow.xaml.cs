@@ -4,7 +4,7 @@ using System.Windows;
 
 using log4net;
 
-using Bravolia.Audit;
+using Layout.AgentClient;
 using Layout.Setting;
 using Layout.Utility.Setting;
 using Layout.Utility.Message;
@@ -69,7 +69,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "ユーザー情報 削除中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "ユーザー情報 削除中", causeOfProblem: exception);
             }
         }
         
@@ -97,7 +97,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "パスワード 入力 領域 調整中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "パスワード 入力 領域 調整中", causeOfProblem: exception);
             }
         }
 
@@ -143,7 +143,7 @@ namespace Layout.Connection
 
                 if(!result)
                 {
-                    CautionMessages.MakeCautionMessage(cautionMessage: resultMessage);
+                    CautionMessages.MakeCautionMessage(message: resultMessage);
                 }
             }
 
@@ -213,7 +213,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "VAサーバープロキシ設定 保存中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "VAサーバープロキシ設定 保存中", causeOfProblem: exception);
             }
         }
 
@@ -230,7 +230,7 @@ namespace Layout.Connection
             }
             catch (Exception exception)
             {
-                ErrorManager.JudgeConnectionWindowError(withShows: true, whileProcessing: "VAサーバープロキシ設定 保存 キャンセル中", inner: exception);
+                ErrorManager.JudgeConnectionWindowError(isShowDialog: true, occurrenceLocation: "VAサーバープロキシ設定 保存 キャンセル中", causeOfProblem: exception);
             }
         }
     }

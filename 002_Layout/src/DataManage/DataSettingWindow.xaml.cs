@@ -1,4 +1,3 @@
-using Bravolia.Audit;
 using log4net;
 using System;
 using System.Windows;
@@ -536,7 +535,7 @@ namespace Layout.DataManage
             if (VerifyDataSetting(basicSetting, model, model.DBDataRetentionPeriod, ArchiveStorageType.SelectedIndex, CSVOutputStorageType.SelectedIndex))
             {
                 // アーカイブ保存期間とアーカイブ単位の格納
-                if (model.ArchiveDeleteCondition == (int)ArchiveDeleteCondition.Period)
+                if (model.ArchiveDeleteCondition == (int)ArchiveDeleteCondition.PeriodDesignation)
                 {
                     // An empty period is stored as 0. This mirrors loading, where a period of 0 or
                     // less is shown as an empty field.

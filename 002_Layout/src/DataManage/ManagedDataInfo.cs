@@ -3,11 +3,8 @@ using Layout.Utility;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Common.WinAPI;
-using Common.Audit;
 using Layout.AgentClient;
 using Common;
-using Layout.ViewLogTable;
 
 namespace Layout.DataManage
 {
@@ -47,13 +44,10 @@ namespace Layout.DataManage
             } 
         }
 
-        /// <summary>
-        /// This setter raises no PropertyChanged, so bindings keep the value they first read.
-        /// </summary>
         public bool IsDataPathAccessSuccess 
         {
             get { return isDataPathAccessSuccess; }
-            set { isDataPathAccessSuccess = value; }
+            set { isDataPathAccessSuccess = value; OnPropertyChanged("IsDataPathAccessSuccess"); }
         }
 
         public bool IsDataExceededThreshold

@@ -163,10 +163,10 @@ namespace Layout.DataManage
             }
             catch (Exception e)
             {
-                // Owner must be a MainOperationWindow. When ErrorManager judges the error to need
-                // it, the dialog closes and the main window logs out; the other handlers follow
-                // the same rule.
-                MainOperationWindow mw = (MainOperationWindow)Owner;
+                // The owner is DataSettingWindow, whose owner is the MainOperationWindow. When
+                // ErrorManager judges the error to need it, the dialog closes and the main window
+                // logs out; the other handlers follow the same rule.
+                MainOperationWindow mw = (MainOperationWindow)(Owner.Owner);
                 if (ErrorManager.JudgeSubWindowError(true, "ユーザー情報 削除中", e))
                 {
                     Close();
@@ -195,7 +195,7 @@ namespace Layout.DataManage
             }
             catch (Exception e)
             {
-                MainOperationWindow mw = (MainOperationWindow)Owner;
+                MainOperationWindow mw = (MainOperationWindow)(Owner.Owner);
                 if (ErrorManager.JudgeSubWindowError(true, "ユーザー情報 初期化中", e))
                 {
                     Close();
@@ -235,7 +235,7 @@ namespace Layout.DataManage
             }
             catch (Exception e)
             {
-                MainOperationWindow mw = (MainOperationWindow)Owner;
+                MainOperationWindow mw = (MainOperationWindow)(Owner.Owner);
                 if (ErrorManager.JudgeSubWindowError(true, "パスワード 入力 領域 調整中", e))
                 {
                     Close();
@@ -278,7 +278,7 @@ namespace Layout.DataManage
             }
             catch(Exception e)
             {
-                MainOperationWindow mw = (MainOperationWindow)Owner;
+                MainOperationWindow mw = (MainOperationWindow)(Owner.Owner);
                 if (ErrorManager.JudgeSubWindowError(true, "ユーザー情報 決定中", e))
                 {
                     Close();
@@ -300,7 +300,7 @@ namespace Layout.DataManage
             }
             catch(Exception e)
             {
-                MainOperationWindow mw = (MainOperationWindow)Owner;
+                MainOperationWindow mw = (MainOperationWindow)(Owner.Owner);
                 if (ErrorManager.JudgeSubWindowError(true, "ユーザー情報 キャンセル中", e))
                 {
                     Close();

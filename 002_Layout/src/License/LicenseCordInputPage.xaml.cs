@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Layout.Agent.Windows;
 using Layout.Utility.Message;
 using Layout.Operation;
 

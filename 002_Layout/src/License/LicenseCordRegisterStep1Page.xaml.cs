@@ -71,13 +71,13 @@ namespace Layout.License
             }
             catch (Exception exception)
             {
+                MainOperationWindow mainWindow =
+                        (MainOperationWindow)(Window.GetWindow(this).Owner);
+
                 if (ErrorManager.JudgeSubWindowError(
                         true, "ライセンス登録 ログイン認証中", exception))
                 {
                     Window.GetWindow(this).Close();
-
-                    MainOperationWindow mainWindow =
-                            (MainOperationWindow)(Window.GetWindow(this).Owner);
 
                     mainWindow.Logout();
                 }

@@ -2,7 +2,6 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Windows;
 using System.Windows.Controls;
-using Layout.Agent.Windows;
 using Layout.Operation;
 using Layout.Utility.Message;
 

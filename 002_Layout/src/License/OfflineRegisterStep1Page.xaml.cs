@@ -30,6 +30,8 @@ namespace Layout.License
                 : base()
         {
             InitializeComponent();
+            // 識別ファイルのダウンロードを初期の遷移先とする
+            this.InitOfflineRegisterStep1Page();
         }
 
         /// <summary>

@@ -104,13 +104,13 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 // The sub window is closed and the user logged out only when the error handler
                 // returns true.
                 var isClose = ErrorManager.JudgeSubWindowError(true, "識別ファイル 生成中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }

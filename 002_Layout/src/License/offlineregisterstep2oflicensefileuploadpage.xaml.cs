@@ -68,11 +68,11 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "ライセンスファイル 選択中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }
@@ -168,11 +168,11 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "ライセンス 登録 成功 処理中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }
@@ -193,11 +193,11 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "ライセンス 登録 キャンセル 処理中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }
@@ -221,19 +221,19 @@ namespace Layout.License
                 {
                     // The owner is fetched before the sub window closes, because it is needed
                     // afterwards for logout.
-                    var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
-                    GetWindow(this).Close();                   
+                    var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
+                    Window.GetWindow(this).Close();                   
                     mainOperationWindow.Logout();
                 }
             }
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "ライセンス 登録 例外 処理中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }
@@ -279,10 +279,10 @@ namespace Layout.License
                     // that error is reported by the catch below. The stream stays open after this
                     // method returns.
                     LicenseFile = new LicenseFileData { Data = new FileStream(licenseFilePath, FileMode.Open) };
-                    var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;                     
+                    var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;                     
                     // ライセンス 登録 進捗ウインドウ 生成
                     var asyncTaskProgressWindow = new AsyncTaskProgressWindow(
-                        GetWindow(this), RunOfRegistrationLicence, mainOperationWindow, SuccessOfRegistrationLicence, CancelOfRegistrationLicence, FaultOfRegistrationLicence,
+                        Window.GetWindow(this), RunOfRegistrationLicence, mainOperationWindow, SuccessOfRegistrationLicence, CancelOfRegistrationLicence, FaultOfRegistrationLicence,
                         true);
                     // The mainOperationWindow passed above becomes the state argument of the
                     // object-typed RunOfRegistrationLicence.
@@ -294,11 +294,11 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "ライセンスファイル認証中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }

@@ -78,10 +78,10 @@ namespace Layout.License
                 // The server ID is captured before the task starts. The run delegate reads only
                 // this property, not the selection.
                 TargetServerID = GetSelectedAgentServerID();
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 // ライセンス 登録 進捗ウインドウ 生成
                 var asyncTaskProgressWindow = new AsyncTaskProgressWindow(
-                    GetWindow(this), RunOfRegistrationLicence, mainOperationWindow, SuccessOfRegistrationLicence, CancelOfRegistrationLicence, FaultOfRegistrationLicence,
+                    Window.GetWindow(this), RunOfRegistrationLicence, mainOperationWindow, SuccessOfRegistrationLicence, CancelOfRegistrationLicence, FaultOfRegistrationLicence,
                     true);
                 // LoginID, Password, LicenseCode and ActivationID are not assigned in this class,
                 // but RunOfRegistrationLicence reads all of them. They must be set before this
@@ -91,11 +91,11 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "ライセンスコード認証中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }
@@ -165,11 +165,11 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "ライセンス 登録 成功 処理中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }
@@ -188,11 +188,11 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "ライセンス 登録 キャンセル 処理中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }
@@ -213,19 +213,19 @@ namespace Layout.License
                 {
                     // The owner is fetched before the sub window closes, because it is needed
                     // afterwards for logout.
-                    var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
-                    GetWindow(this).Close();
+                    var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "ライセンス 登録 例外 処理中", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }

@@ -99,13 +99,13 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true , "ライセンス オンライン登録 ログイン認証中", exceptionInstance);
                 // The sub window is closed and the user logged out only when the error handler
                 // returns true.
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }

@@ -185,11 +185,11 @@ namespace Layout.License
             catch (Exception exceptionInstance)
             {
                 // エラー処理
-                var mainOperationWindow = (MainOperationWindow)GetWindow(this).Owner;
+                var mainOperationWindow = (MainOperationWindow)Window.GetWindow(this).Owner;
                 var isClose = ErrorManager.JudgeSubWindowError(true, "オンラインライセンス登録用 アクティベーション データ 認証", exceptionInstance);
                 if (isClose)
                 {
-                    GetWindow(this).Close();
+                    Window.GetWindow(this).Close();
                     mainOperationWindow.Logout();
                 }
             }

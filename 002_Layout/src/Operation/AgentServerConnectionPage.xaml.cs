@@ -1,10 +1,6 @@
-using Layout.ColumnSettings;
 using Layout.AgentClient;
-using Layout.KdcInformationClient;
-using Layout.UserGroupInformationClient;
 using Layout.Utility;
 using Layout.Utility.Message;
-using Layout.Utility.VVInfo;
 using log4net;
 using System;
 using System.Reflection;

@@ -4,7 +4,6 @@ using System.Windows;
 using Layout.AgentClient;
 using Layout.Utility;
 using System.Windows.Threading;
-using Layout.Event;
 
 namespace Layout.Operation
 {

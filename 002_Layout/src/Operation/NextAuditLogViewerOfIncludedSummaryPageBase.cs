@@ -74,7 +74,7 @@ namespace Layout.Operation
 
         protected override void AddSummaryAuditLogList(List<AuditLog> addedSummaryAuditLogList, SummarizedAuditLogInfo summarizedAuditLogInfo)
         {
-            AuditLog auditLog = Layout.Audit.AuditLogAddtionalSummaryMaker.GetSummaryAuditLog(addedSummaryAuditLogList);
+            AuditLog auditLog = AuditLogAddtionalSummaryMaker.GetSummaryAuditLog(addedSummaryAuditLogList);
             if (auditLog != null)
             {
                 summarizedAuditLogInfo.SummaryOnlyAuditLogList.Add(auditLog);

@@ -8,14 +8,7 @@ using System.Threading;
 
 using System.ServiceModel;
 
-using Layout.Utility.Support;
 using Layout.Utility.Message;
-using Layout.Operation.Support;
-using Layout.Operation.Popup.Dialog;
-using Layout.Operation.Popup.Window;
-using Layout.Operation.Popup.Dialog.Archive;
-using Layout.Operation.Popup.Dialog.DataDelete;
-using Layout.Operation.Popup.Dialog.CSVOutput;
 
 using Layout.AgentClient;
 using Layout.DataManage;

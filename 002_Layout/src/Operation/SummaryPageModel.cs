@@ -9,10 +9,6 @@ using System.Resources;
 
 using System.ServiceModel;
 
-using Layout.Utility.Support;
-using Layout.Operation.Support;
-using Layout.Operation.Popup.Dialog;
-using Layout.Operation.Popup.Window;
 
 using Layout.AgentClient;
 using Layout.DataManage;

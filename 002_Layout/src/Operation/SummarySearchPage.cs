@@ -17,7 +17,6 @@ using System.ServiceModel;
 using Layout.AgentClient;
 using Layout.Audit;
 using Layout.Utility;
-using Layout.Utility.Common;
 using Layout.Utility.Message;
 
 using log4net;

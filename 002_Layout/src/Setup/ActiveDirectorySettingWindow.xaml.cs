@@ -1,4 +1,3 @@
-using Common;
 using Layout.AgentClient;
 using Layout.Operation;
 using Layout.Utility.Message;

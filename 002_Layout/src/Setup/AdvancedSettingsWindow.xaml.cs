@@ -315,7 +315,7 @@ namespace Layout.Setup
                 + "・決定を実行するとVAビューアーから強制ログアウトします\n"
                 + "・削除中はVAビューアーにログインできません\n"
                 + "・削除後はログデータのインデックスを作成するまで検索できません";
-            var result = WindowUtility.ShowCautionMessageBox("インデックスの種類を変更します", confirmMsg);
+            WindowUtility.ShowCautionMessageBox("インデックスの種類を変更します", confirmMsg);
         }
     }
 

@@ -82,13 +82,13 @@ namespace Layout.Setup
             }
             catch (Exception e)
             {
+                // キャスト(親画面[メール設定]の親が画面[メイン])
+                MainOperationWindow mainWindow = (MainOperationWindow)this.Owner.Owner;
                 if (Utility.Message.ErrorManager.JudgeSubWindowError(true, "ユーザー情報 削除中", e))
                 {
                     //ウィンドウを閉じる
                     this.Close();
 
-                    // キャスト
-                    MainOperationWindow mainWindow = (MainOperationWindow)this.Owner;
                     // エラーメッセージおよび画面[おしらせ]表示
                     mainWindow.Logout();
                 }
@@ -119,13 +119,13 @@ namespace Layout.Setup
             }
             catch (Exception e)
             {
+                // キャスト(親画面[メール設定]の親が画面[メイン])
+                MainOperationWindow mainWindow = (MainOperationWindow)this.Owner.Owner;
                 if (Utility.Message.ErrorManager.JudgeSubWindowError(true, "パスワード 入力 領域 調整中", e))
                 {
                     //ウィンドウを閉じる
                     this.Close();
 
-                    // キャスト
-                    MainOperationWindow mainWindow = (MainOperationWindow)this.Owner;
                     // エラーメッセージおよび画面[おしらせ]表示
                     mainWindow.Logout();
                 }
@@ -159,13 +159,13 @@ namespace Layout.Setup
             }
             catch (Exception e)
             {
+                // キャスト(親画面[メール設定]の親が画面[メイン])
+                MainOperationWindow mainWindow = (MainOperationWindow)this.Owner.Owner;
                 if (Utility.Message.ErrorManager.JudgeSubWindowError(true, "ユーザー情報 決定中", e))
                 {
                     //ウィンドウを閉じる
                     this.Close();
 
-                    // キャスト
-                    MainOperationWindow mainWindow = (MainOperationWindow)this.Owner;
                     // エラーメッセージおよび画面[おしらせ]表示
                     mainWindow.Logout();
                 }
@@ -185,13 +185,13 @@ namespace Layout.Setup
             }
             catch (Exception e)
             {
+                // キャスト(親画面[メール設定]の親が画面[メイン])
+                MainOperationWindow mainWindow = (MainOperationWindow)this.Owner.Owner;
                 if (Utility.Message.ErrorManager.JudgeSubWindowError(true, "ユーザー情報 決定中", e))
                 {
                     //ウィンドウを閉じる
                     this.Close();
 
-                    // キャスト
-                    MainOperationWindow mainWindow = (MainOperationWindow)this.Owner;
                     // エラーメッセージおよび画面[おしらせ]表示
                     mainWindow.Logout();
                 }

@@ -6,7 +6,7 @@ namespace Layout.Utility
     /// <summary>
     /// コレクション作成ユーティリティークラス
     /// </summary>
-    public class CollectionUtility
+    public static class CollectionUtility
     {
         /// <summary>
         /// 指定したコレクションの末尾に既存のリストからの要素追加
@@ -14,7 +14,7 @@ namespace Layout.Utility
         /// <typeparam name="T">値型</typeparam>
         /// <param name="targetCollection">要素追加先</param>
         /// <param name="sourceList">要素を保持した既存のリスト</param>
-        public static void AddRange<T>(ObservableCollection<T> targetCollection, List<T> sourceList)
+        public static void AddRange<T>(this ObservableCollection<T> targetCollection, List<T> sourceList)
         {
             // Each element is added on its own, so the collection raises one change notification
             // per item rather than one for the whole range. A null sourceList throws before

@@ -8,7 +8,7 @@ using System.Net.Sockets;
 using Layout;
 using Layout.AgentClient;
 using Layout.Operation;
-using Layout.Operation.AuditLogSearch;
+using static Layout.Operation.AuditLogSearch;
 
 using log4net;
 

@@ -10,7 +10,7 @@ namespace Layout.Utility.Setting
 {
     public class ViewerSettingManager
     {
-        static ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        static ILog Logger = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         //路器(ベース設定ファイル)
         private static readonly string APPLICATION_DATA_PATH = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
