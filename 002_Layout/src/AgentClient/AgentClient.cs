@@ -1086,6 +1086,18 @@ namespace Layout.AgentClient
         #endregion
 
         /// <summary>
+        /// 受信したインスタンスはコンストラクタもフィールドの初期値も通らないため、画面用の項目を初期値にする
+        /// </summary>
+        [System.Runtime.Serialization.OnDeserializing]
+        private void InitViewItemsOnDeserializing(System.Runtime.Serialization.StreamingContext context)
+        {
+            this.copyManagedAgentServerInfo(new ManagedAgentServerInfo());
+            this.RuleList = new System.Collections.ObjectModel.ObservableCollection<AccessMonitoringRule>();
+            this.AMSearchConditions = new AccessMonitoringSearchConditions();
+            this.CurrentResultAreaVisibility = System.Windows.Visibility.Collapsed;
+        }
+
+        /// <summary>
         /// デフォルトコンストラクタ
         /// </summary>
         public ManagedAgentServerInfo()

@@ -16,6 +16,7 @@ using Layout.AttackDetection;
 using Layout.Connection;
 using Layout.DataManage;
 using Layout.License;
+using Layout.Setup;
 using Layout.Utility;
 using Layout.Utility.Message;
 
@@ -60,10 +61,8 @@ namespace Layout.Operation
         }
 
         /// <summary>表示中のページ</summary>
-        private ContentsUpdatePage CurrentPage
-        {
-            get { return Model.CurrentContents as ContentsUpdatePage; }
-        }
+        /// <remarks>アクセス監視ではタブのページ(サマリー/検知履歴)を更新し、表示はタブを持つページで行う</remarks>
+        private ContentsUpdatePage CurrentPage { get; set; }
 
         public SummaryPage SummaryContents { get; private set; }
         public DataManageHeaderPage DataManageContents { get; private set; }
@@ -72,6 +71,7 @@ namespace Layout.Operation
         public AccessMonitoringPage AccessMonitoringContents { get; private set; }
         public AttackDetectionPage AttackDetectionContents { get; private set; }
         public WarningAndFailureReportPage WarningAndFailureReportContents { get; private set; }
+        public SystemSettingPage SystemSettingContents { get; private set; }
         public UserSearchPage UserSearchContents { get; private set; }
         public ContentsSearchPage ContentsSearchContents { get; private set; }
         public AdvancedSearchPage AdvancedSearchContents { get; private set; }
@@ -111,9 +111,21 @@ namespace Layout.Operation
             AccessMonitoringContents = new AccessMonitoringPage(this);
             AttackDetectionContents = new AttackDetectionPage(this);
             WarningAndFailureReportContents = new WarningAndFailureReportPage(this);
-            UserSearchContents = new UserSearchPage(this);
-            ContentsSearchContents = new ContentsSearchPage(this, accessMachine);
-            AdvancedSearchContents = new AdvancedSearchPage(this, accessMachine);
+            SystemSettingContents = new SystemSettingPage(this);
+            // 検索ページの期間は選択中のサーバーの検索可能範囲から始める
+            SearchableRangeInfo searchableRange = GetSearchableRange();
+            if (searchableRange != null)
+            {
+                UserSearchContents = new UserSearchPage(this, searchableRange.SearchableStartDate, searchableRange.SearchableEndDate);
+                ContentsSearchContents = new ContentsSearchPage(this, searchableRange.SearchableStartDate, searchableRange.SearchableEndDate, accessMachine);
+                AdvancedSearchContents = new AdvancedSearchPage(this, searchableRange.SearchableStartDate, searchableRange.SearchableEndDate, accessMachine);
+            }
+            else
+            {
+                UserSearchContents = new UserSearchPage(this);
+                ContentsSearchContents = new ContentsSearchPage(this, accessMachine);
+                AdvancedSearchContents = new AdvancedSearchPage(this, accessMachine);
+            }
             AgentServerConnectionContents = new AgentServerConnectionPage(this);
 
             RegularRunTimer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
@@ -359,17 +371,20 @@ namespace Layout.Operation
                         break;
                     case ManagedAgentServerInfo.DashboardPageKind.AccessMonitoringSummary:
                         AccessMonitoringContents.SelectedContent = ManagedAgentServerInfo.AccessMonitoringTabContents.AccessMonitoringSummary;
-                        page = AccessMonitoringContents;
+                        page = AccessMonitoringSummaryContents;
                         break;
                     case ManagedAgentServerInfo.DashboardPageKind.DetectionHistory:
                         AccessMonitoringContents.SelectedContent = ManagedAgentServerInfo.AccessMonitoringTabContents.DetectionHistory;
-                        page = AccessMonitoringContents;
+                        page = DetectionHistoryContents;
                         break;
                     case ManagedAgentServerInfo.DashboardPageKind.AttackDetection:
                         page = AttackDetectionContents;
                         break;
                     case ManagedAgentServerInfo.DashboardPageKind.WarningAndFailureReport:
                         page = WarningAndFailureReportContents;
+                        break;
+                    case ManagedAgentServerInfo.DashboardPageKind.SystemSetting:
+                        page = SystemSettingContents;
                         break;
                     default:
                         page = SummaryContents;
@@ -427,7 +442,8 @@ namespace Layout.Operation
             {
                 current.EndUpdateOfContents();
             }
-            Model.CurrentContents = page;
+            CurrentPage = page;
+            Model.CurrentContents = (ReferenceEquals(page, AccessMonitoringSummaryContents) || ReferenceEquals(page, DetectionHistoryContents)) ? AccessMonitoringContents : page;
             if (page != null)
             {
                 page.StartUpdateOfContents();
@@ -572,6 +588,13 @@ namespace Layout.Operation
             if (TimeLeftOfRegularRun <= 0)
             {
                 StartUpdateOfContentsAsync();
+
+                // 検索結果を表示中の検索ページは、すべての検索が終わっていれば同じ条件で検索し直す
+                SearchPage searchPage = CurrentPage as SearchPage;
+                if (searchPage != null && ((SearchPageModel)searchPage.DataContext).IsDisplayedSearchResult && searchPage.IsCompletedAllSearchAuditLog())
+                {
+                    RunWithErrorHandling("監査ログ 自動 検索中", searchPage.AutoSearchAuditLog);
+                }
             }
         }
 

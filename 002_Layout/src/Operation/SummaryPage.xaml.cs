@@ -423,6 +423,7 @@ namespace Layout.Operation {
                 DateTime specifiedDate = summaryPageModel.SpecifiedDate;
 
                 AuditLogSearchConditions searchConditions = new AuditLogSearchConditions();
+                searchConditions.is_checked_all_period = false;
                 searchConditions.time_created_start_date = specifiedDate.ToString();
                 searchConditions.time_created_start_hour = "00";
                 searchConditions.time_created_start_minute = "00";
