@@ -84,7 +84,7 @@ namespace AgentServer
         /// <summary>
         /// 監査ログが検索条件(期間、成否、操作の種類、アカウント、グループ、IPアドレス、対象ファイル)に合うか
         /// </summary>
-        private static bool IsMatched(AuditLogSearchConditions conditions, ShareContentAccess record)
+        internal static bool IsMatched(AuditLogSearchConditions conditions, ShareContentAccess record)
         {
             if (record.time_created < conditions.time_created_start || conditions.time_created_end < record.time_created)
             {

@@ -3,6 +3,7 @@
 // (getAgentSetting / setAgentSetting, also used by the setup and data-management windows) and the
 // success and failure counts of one day, counted from the server's audit records (getDataCountLog).
 using System;
+using System.Globalization;
 using System.Linq;
 using Layout.AgentClient;
 
@@ -42,6 +43,8 @@ namespace AgentServer
             return store.WithServer(MAServerId, METHOD_CODE_GET_DATA_COUNT_LOG, data =>
             {
                 DataCountLog countLog = new DataCountLog();
+                countLog.table_type = AuditRecordMaker.TABLE_TYPE;
+                countLog.ymd = int.Parse(date.ToString("yyyyMMdd", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                 foreach (ShareContentAccess record in data.AuditRecords.Where(record => record.time_created.Date == date.Date))
                 {
                     if ((record.keywords & AuditRecordMaker.KEYWORD_AUDIT_SUCCESS) != 0)

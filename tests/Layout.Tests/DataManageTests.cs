@@ -168,6 +168,11 @@ namespace Layout.Tests
             Assert.Equal(methodCode + "/" + code, fault.Detail.MethodCode + "/" + fault.Detail.Code);
         }
 
+        private static int StandInDataManageTime()
+        {
+            return (int)AgentServer.StandInDataManage.JOB_TIME.TotalMilliseconds;
+        }
+
         [Fact]
         public void ArchivingMovesATableFromTheActiveDataToTheArchiveAndARestoreBringsItBack()
         {
@@ -212,11 +217,6 @@ namespace Layout.Tests
 
             Assert.Equal(EventLogTableDataStatus.Deleted, Table(table.table_number).DataStatus);
             AssertFault("SS12", "02", () => Settings.deleteRestoredTable(SERVER, table.table_type, table.table_number));
-        }
-
-        private static int StandInDataManageTime()
-        {
-            return (int)AgentServer.StandInDataManage.JOB_TIME.TotalMilliseconds;
         }
 
         [Fact]

@@ -76,3 +76,23 @@ namespace Layout.Tests
         }
     }
 }
+namespace Layout.Tests
+{
+    [Collection("StandIn")]
+    public class LicenseProbeTmp
+    {
+        StandInFixture f;
+        public LicenseProbeTmp(StandInFixture f) { this.f = f; }
+        [Fact]
+        public void Probe()
+        {
+            var direct = new AgentServer.LicenseSettingCtrlService(f.Server.Store).getRegisteredLicenseInfo("1");
+            var c = f.SignIn().GetLicenseSettingCtrlClient();
+            System.Console.WriteLine("direct ok " + direct.node_id);
+            var t = c.isInExpirationDate("1");
+            System.Console.WriteLine("exp ok " + t);
+            var info = c.getRegisteredLicenseInfo("1");
+            throw new System.Exception("wcf ok " + info.node_id);
+        }
+    }
+}

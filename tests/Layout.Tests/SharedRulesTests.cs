@@ -289,14 +289,14 @@ namespace Layout.Tests
         public void Experiment()
         {
             var a = standIn.SignIn();
-            var client = a.CreateManagedAgentServerCtrlClient();
-            client.getManagedAgentServerInfoList();
+            var client = a.CreateSystemSettingCtrlClient();
+            client.getTableList(StandInFixture.SERVER_1, "0");
             var b = standIn.SignIn();
-            var e1 = Record.Exception(() => client.getManagedAgentServerInfoList());
+            var e1 = Record.Exception(() => client.getTableList(StandInFixture.SERVER_1, "0"));
             Console.WriteLine("ended session: " + e1.GetType() + " / " + e1.Message);
             Console.WriteLine("probe: " + b.GetLoginCtrlClient().getVersion() + " state " + b.GetLoginCtrlClient().State);
             standIn.Server.Stop();
-            var e2 = Record.Exception(() => b.CreateManagedAgentServerCtrlClient().getManagedAgentServerInfoList());
+            var e2 = Record.Exception(() => b.CreateSystemSettingCtrlClient().getTableList(StandInFixture.SERVER_1, "0"));
             Console.WriteLine("stopped: " + e2.GetType() + " / " + e2.Message);
             var e3 = Record.Exception(() => b.GetLoginCtrlClient().getVersion());
             Console.WriteLine("probe stopped: " + e3.GetType() + " / " + e3.Message + " state " + b.GetLoginCtrlClient().State);
