@@ -25,17 +25,8 @@ namespace AgentServer
             {
                 node_id = data.Server.ServerID,
                 license_code = "",
-                license_description = "",
-                license_type = "",
                 access_monitoring_rule_limit = "0",
                 max_table_lmit = "0",
-                serial_number = "",
-                system_name = "",
-                system_vendor = "",
-                system_version = "",
-                user_login_id = "",
-                validity = "",
-                validity_notification_pattern = "",
                 isLapse = true,
                 isValidityOver = true,
             });

@@ -15,6 +15,9 @@
 // On .NET Framework it listens on the settings' address only. Mono's WCF cannot listen on one
 // address (HostNameComparisonMode.Exact fails with "address already in use"), so under Mono it
 // listens on every address of the port; the viewer and the tests still call the loopback address.
+// Mono's WCF also keeps one thread-pool thread waiting in every open ServiceHost (9 per signed-in
+// session), so under Mono Start raises the pool's minimum: otherwise calls wait many seconds for a
+// thread and connections are dropped.
 //
 // https (Windows only): set <Https>true</Https> in the settings and bind a server certificate to
 // the address and port beforehand, for example (as administrator)
@@ -50,6 +53,9 @@ namespace AgentServer
 
         /// <summary>Monoで動いているか(待ち受けるアドレスの決め方だけが変わる)</summary>
         private static readonly bool IS_MONO = Type.GetType("Mono.Runtime") != null;
+
+        /// <summary>Monoでのスレッドプールの最小スレッド数</summary>
+        private const int MONO_MIN_THREADS = 100;
 
         private readonly object sync = new object();
 
@@ -119,6 +125,14 @@ namespace AgentServer
             if (Settings.Port == 0)
             {
                 Settings.Port = FindFreePort(Settings.Address);
+            }
+            if (IS_MONO)
+            {
+                // MonoのWCFはホストごとにスレッドプールのスレッドを1本待たせ続ける
+                int workerThreads;
+                int completionPortThreads;
+                ThreadPool.GetMinThreads(out workerThreads, out completionPortThreads);
+                ThreadPool.SetMinThreads(Math.Max(workerThreads, MONO_MIN_THREADS), Math.Max(completionPortThreads, MONO_MIN_THREADS));
             }
 
             // Monoはベースアドレスで待ち受けるので、ベースアドレスそのものを"Login"にする(ベースアドレスの

@@ -1,8 +1,7 @@
 // Stand-in for the agent server (エージェントサーバーのスタンドイン): system settings and data tables
 // (SystemSettingCtrl, base + sessionId + "/SystemSetting").
-// getTableList answers the tables of the store (method code SS01, 90 no such server). Every other
-// operation answers the "not implemented in the stand-in" fault (SS00/99) for now; later steps fill
-// them from the store.
+// getTableList answers the tables of the store (method code SS01, 01 no such server); the other
+// operations are in the partial files of each area (.Search, .DataManage, .Setup).
 using System.Linq;
 using System.ServiceModel;
 using System.Threading.Tasks;
@@ -13,7 +12,6 @@ namespace AgentServer
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     public partial class SystemSettingCtrlService : SystemSettingCtrl
     {
-        private const string METHOD_CODE_NOT_IMPLEMENTED = "SS00";
         private const string METHOD_CODE_GET_TABLE_LIST = "SS01";
 
         private readonly StandInStore store;

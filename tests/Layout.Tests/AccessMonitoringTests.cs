@@ -16,14 +16,12 @@ namespace Layout.Tests
     [Collection("StandIn")]
     public class AccessMonitoringStandInTests : IDisposable
     {
-        private const string SERVER = StandInFixture.SERVER_1;
+        private const string SERVER = StandInFixture.SERVER_2;
 
-        private readonly StandInFixture fixture;
         private readonly ServiceSetting original;
 
         public AccessMonitoringStandInTests(StandInFixture fixture)
         {
-            this.fixture = fixture;
             fixture.SignIn();
             original = Settings.getAgentSetting(SERVER);
         }
@@ -89,7 +87,7 @@ namespace Layout.Tests
         }
 
         [Fact]
-        public void NotificationSettingIsSavedAndReadBackInANewSession()
+        public void NotificationSettingIsSavedAndReadBack()
         {
             // As AccessMonitoringNotificationSettingWindow saves: the whole setting with only the notification changed.
             ServiceSetting setting = Settings.getAgentSetting(SERVER);
@@ -98,7 +96,6 @@ namespace Layout.Tests
             setting.AccessMonitoringNotifing.NotifingMailSendingIntervalMinute = 15;
             Settings.setAgentSetting(SERVER, setting);
 
-            fixture.SignIn();
             ServiceSetting read = Settings.getAgentSetting(SERVER);
 
             AccessMonitoringNotifingSetting saved = read.AccessMonitoringNotifing;

@@ -13,6 +13,9 @@ namespace Layout.Tests
     [Collection("StandIn")]
     public class LicenseTests
     {
+        private static readonly string REFUSED = AgentServer.LicenseSettingCtrlService.CODE_REFUSED;
+        private static readonly string NOT_FOUND = AgentServer.StandInFault.CODE_SERVER_NOT_FOUND;
+
         private readonly LicenseSettingCtrlClient client;
 
         public LicenseTests(StandInFixture fixture)
@@ -31,9 +34,9 @@ namespace Layout.Tests
         {
             // licence-code path, step 1 / online path, step 1 / step 2 / step 3
             Assert.False(client.isPossibleLogin(StandInFixture.SERVER_1, "user", "pass"));
-            AssertFault("LS04", "02", () => client.getActivationDataList(StandInFixture.SERVER_1, "user", "pass"));
-            AssertFault("LS05", "02", () => client.getLicenseMode(StandInFixture.SERVER_1, "user", "pass", "CODE-1", null));
-            AssertFault("LS06", "02", () => client.registerSpecifiedActivationData(StandInFixture.SERVER_1, "user", "pass", "CODE-1", "A1"));
+            AssertFault("LS04", REFUSED, () => client.getActivationDataList(StandInFixture.SERVER_1, "user", "pass"));
+            AssertFault("LS05", REFUSED, () => client.getLicenseMode(StandInFixture.SERVER_1, "user", "pass", "CODE-1", null));
+            AssertFault("LS06", REFUSED, () => client.registerSpecifiedActivationData(StandInFixture.SERVER_1, "user", "pass", "CODE-1", "A1"));
         }
 
         [Fact]
@@ -51,7 +54,7 @@ namespace Layout.Tests
 
             using (var file = new MemoryStream(Encoding.UTF8.GetBytes(content)))
             {
-                AssertFault("LS08", "02", () => client.registerSpecifiedLicenseFileData(StandInFixture.SERVER_2, file));
+                AssertFault("LS08", REFUSED, () => client.registerSpecifiedLicenseFileData(StandInFixture.SERVER_2, file));
             }
         }
 
@@ -71,28 +74,8 @@ namespace Layout.Tests
         public void UnknownServerIsAnErrorNotARefusal()
         {
             string serverID = "no-such-server";
-            AssertFault("LS07", "01", () => client.getLicenseFileData("CODE-3", ref serverID));
-            AssertFault("LS04", "01", () => client.getActivationDataList("no-such-server", "user", "pass"));
-        }
-    }
-}
-namespace Layout.Tests
-{
-    [Collection("StandIn")]
-    public class LicenseProbeTmp
-    {
-        StandInFixture f;
-        public LicenseProbeTmp(StandInFixture f) { this.f = f; }
-        [Fact]
-        public void Probe()
-        {
-            var direct = new AgentServer.LicenseSettingCtrlService(f.Server.Store).getRegisteredLicenseInfo("1");
-            var c = f.SignIn().GetLicenseSettingCtrlClient();
-            System.Console.WriteLine("direct ok " + direct.node_id);
-            var t = c.isInExpirationDate("1");
-            System.Console.WriteLine("exp ok " + t);
-            var info = c.getRegisteredLicenseInfo("1");
-            throw new System.Exception("wcf ok " + info.node_id);
+            AssertFault("LS07", NOT_FOUND, () => client.getLicenseFileData("CODE-3", ref serverID));
+            AssertFault("LS04", NOT_FOUND, () => client.getActivationDataList("no-such-server", "user", "pass"));
         }
     }
 }

@@ -117,6 +117,55 @@ namespace Layout.Tests
     }
 
     /// <summary>
+    /// ErrorManager's probe through the login client when the connection fails: a session timeout
+    /// while the agent answers, a lost agent when nothing answers.
+    /// </summary>
+    [Collection("StandIn")]
+    public class ErrorManagerProbeTests
+    {
+        private readonly StandInFixture standIn;
+
+        public ErrorManagerProbeTests(StandInFixture standIn)
+        {
+            this.standIn = standIn;
+        }
+
+        /// <summary>Codes of the main and sub window's asynchronous judges, and whether the main window's judges ask for logout.</summary>
+        private static object[] Judge(Exception cause)
+        {
+            var main = (VauditUIException)Record.Exception(() => ErrorManager.JudgeMainOperationWindowAsyncError("場所", cause));
+            var sub = (VauditUIException)Record.Exception(() => ErrorManager.JudgeSubWindowAsyncError("場所", cause));
+            var job = Task.Run(() => ErrorManager.JudgeMainOperationWindowAsyncError("場所", cause));
+            ((IAsyncResult)job).AsyncWaitHandle.WaitOne();
+            return new object[] { main.ErrorCode, sub.ErrorCode, ErrorManager.JudgeMainOperationWindowError(false, "場所", cause),
+                ErrorManager.JudgeMainOperationWindowAsyncError(false, job, "詳細"), ErrorManager.JudgeSubWindowError(false, "場所", cause) };
+        }
+
+        [Fact]
+        public void AFailedConnectionIsASessionTimeoutWhileTheAgentAnswersAndALostAgentOtherwise()
+        {
+            standIn.SignIn();
+            Assert.Equal(new object[] { "[UICommon0008]", "[UICommon0008]", true, true, false }, Judge(new EndpointNotFoundException("e")));
+            Assert.Equal(new object[] { "[UICommon0008]", "[UICommon0008]", true, true, false }, Judge(new CommunicationException("c")));
+
+            standIn.Server.Stop();
+            try
+            {
+                Assert.Equal(new object[] { "[UICommon0004]", "[UICommon0004]", false, false, false }, Judge(new EndpointNotFoundException("e")));
+                Assert.Equal(new object[] { "[UICommon0005]", "[UICommon0005]", false, false, false }, Judge(new CommunicationException("c")));
+            }
+            finally
+            {
+                standIn.Server.Start();
+                standIn.SignIn();
+            }
+            // Signed out, there is no login client to ask: the same as an agent that does not answer.
+            AgentClient.AgentClientManager.getInstance().CloseAll();
+            Assert.Equal(new object[] { "[UICommon0004]", "[UICommon0004]", false, false, false }, Judge(new EndpointNotFoundException("e")));
+        }
+    }
+
+    /// <summary>
     /// AsyncTaskProcessor under a SynchronizationContext of the test's own, standing for the UI thread.
     /// </summary>
     public class AsyncTaskProcessorTests
@@ -274,37 +323,6 @@ namespace Layout.Tests
             target.AddRange(new List<string>());
             CollectionUtility.InsertRange(target.Count + 1, target, new List<string>());
             Assert.Equal(10, target.Count);
-        }
-    }
-}
-namespace Layout.Tests
-{
-    [Collection("StandIn")]
-    public class ProbeExperiment
-    {
-        private readonly StandInFixture standIn;
-        public ProbeExperiment(StandInFixture standIn) { this.standIn = standIn; }
-
-        [Fact]
-        public void Experiment()
-        {
-            var a = standIn.SignIn();
-            var client = a.CreateSystemSettingCtrlClient();
-            client.getTableList(StandInFixture.SERVER_1, "0");
-            var b = standIn.SignIn();
-            var e1 = Record.Exception(() => client.getTableList(StandInFixture.SERVER_1, "0"));
-            Console.WriteLine("ended session: " + e1.GetType() + " / " + e1.Message);
-            Console.WriteLine("probe: " + b.GetLoginCtrlClient().getVersion() + " state " + b.GetLoginCtrlClient().State);
-            standIn.Server.Stop();
-            var e2 = Record.Exception(() => b.CreateSystemSettingCtrlClient().getTableList(StandInFixture.SERVER_1, "0"));
-            Console.WriteLine("stopped: " + e2.GetType() + " / " + e2.Message);
-            var e3 = Record.Exception(() => b.GetLoginCtrlClient().getVersion());
-            Console.WriteLine("probe stopped: " + e3.GetType() + " / " + e3.Message + " state " + b.GetLoginCtrlClient().State);
-            standIn.Server.Start();
-            Console.WriteLine("port " + standIn.Port);
-            var e4 = Record.Exception(() => standIn.SignIn());
-            Console.WriteLine("resign: " + e4);
-            Console.WriteLine("probe again: " + Record.Exception(() => Layout.AgentClient.AgentClientManager.getInstance().GetLoginCtrlClient().getVersion()));
         }
     }
 }

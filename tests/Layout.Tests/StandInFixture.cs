@@ -35,6 +35,33 @@ namespace Layout.Tests
             settings.ManagedServers.Add(new ManagedServerSetting { Id = SERVER_2, Name = "FileServer02", AccessPoint = "127.0.0.1:1", UserName = "Administrator", Password = "fs02-pass" });
             Server = new StandInAgentServer(settings);
             Server.Start();
+            WarmUp();
+        }
+
+        /// <summary>
+        /// Mono's WCF answers the first calls of a process slowly (a first fault can even drop its
+        /// connection), so one sign-in and one failing and one plain call are made before any test.
+        /// </summary>
+        private void WarmUp()
+        {
+            try
+            {
+                ManagedAgentServerCtrlClient client = SignIn().GetManagedAgentServerCtrlClient();
+                try
+                {
+                    client.deleteManagedAgentServer(new[] { "no-such-server" });
+                }
+                catch (Exception)
+                {
+                    // the fault (or the dropped connection) is what warms up
+                }
+                client.getManagedAgentServerList();
+                AgentClientManager.getInstance().CloseAll();
+            }
+            catch (Exception)
+            {
+                // the tests report what does not work
+            }
         }
 
         /// <summary>Port of the running stand-in, as the sign-in window passes it</summary>
