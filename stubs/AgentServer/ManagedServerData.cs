@@ -1,6 +1,7 @@
 // Stand-in for the agent server (エージェントサーバーのスタンドイン): what it keeps for one managed
 // agent server. Read and change it only inside StandInStore.Locked / WithServer.
 using System;
+using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using Layout.AgentClient;
@@ -119,12 +120,14 @@ namespace AgentServer
         private static ServiceSetting MakeDefaultSetting()
         {
             ServiceSetting setting = new ServiceSetting();
-            setting.DB_Data_Dir = @"D:\AuditData\DB";
+            // 保存先はスタンドインのフォルダの下に作る(このマシンのディスクの容量と空きを報告する)
+            string dataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AuditData");
+            setting.DB_Data_Dir = Directory.CreateDirectory(Path.Combine(dataFolder, "DB")).FullName;
             setting.Install_DOW = (int)DayOfWeek.Sunday;
             setting.MaintenanceJobStartHM = "0300";
             setting.Basic = new BasicSetting();
-            setting.Basic.Tmp_Dir = @"D:\AuditData\Tmp";
-            setting.Basic.Arc_Dir = @"D:\AuditData\Archive";
+            setting.Basic.Tmp_Dir = Directory.CreateDirectory(Path.Combine(dataFolder, "Tmp")).FullName;
+            setting.Basic.Arc_Dir = Directory.CreateDirectory(Path.Combine(dataFolder, "Archive")).FullName;
             setting.Domain = new DomainSetting();
             setting.Mail = new MailSetting();
             setting.ReportMail = new ReportMailSetting();

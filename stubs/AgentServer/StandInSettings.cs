@@ -27,7 +27,7 @@ namespace AgentServer
         public bool Https { get; set; }
 
         /// <summary>login2とgetVersionが返すバージョン</summary>
-        public string Version { get; set; } = "1.0.0.0";
+        public string Version { get; set; } = "3.0.0.0";
 
         /// <summary>起動時に作る監査ログの日数</summary>
         public int AuditDays { get; set; } = 10;

@@ -16,7 +16,7 @@ namespace Layout.Tests
     [Collection("StandIn")]
     public class AccessMonitoringStandInTests : IDisposable
     {
-        private const string SERVER = StandInFixture.SERVER_2;
+        private const string SERVER = StandInFixture.SERVER_1;
 
         private readonly ServiceSetting original;
 

@@ -23,7 +23,7 @@ namespace Layout.Tests
         public void SignInReachesTheAgentAndSignOutEndsTheSession()
         {
             AgentClientManager manager = standIn.SignIn();
-            Assert.Equal(new[] { 1, 0, 0, 0 }, manager.GetVersionOfAgent());
+            Assert.Equal(new[] { 3, 0, 0, 0 }, manager.GetVersionOfAgent());
 
             ManagedAgentServerCtrlClient client = manager.CreateManagedAgentServerCtrlClient();
             Assert.Equal(2, client.getManagedAgentServerList().Length);
