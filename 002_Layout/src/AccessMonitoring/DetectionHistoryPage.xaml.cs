@@ -650,7 +650,7 @@ namespace Layout.AccessMonitoring
             }
             catch (Exception ex)
             {
-                if (Layout.Utility.Message.ErrorManager.JudgeMainOperationWindowError(true, "監査ログ CSVに保存中", ex))
+                if (Layout.Utility.Message.ErrorManager.JudgeMainOperationWindowError(true, "検知履歴 検索中", ex))
                 {
                     TargetMainOperationWindow.Logout();
                 }
