@@ -123,39 +123,9 @@ namespace AgentServer
                 return StandInDataManage.TablePart.Monitoring.GetRecords(data, table).ToList();
             });
 
-            IEnumerable<ShareContentAccess> candidates = searchConditions.is_desc_of_time_created
-                ? tableRecords.OrderByDescending(record => record.id)
-                : tableRecords.OrderBy(record => record.id);
-            long auditLogID = searchTargetInfo.AuditLogID;
-            if (auditLogID != AuditLogTargetInfo.AUDIT_LOG_ID_NONE_SPECIFIED)
-            {
-                candidates = searchTargetInfo.IsAfterSpecifiedID
-                    ? candidates.Where(record => record.id > auditLogID)
-                    : candidates.Where(record => record.id < auditLogID);
-            }
-
-            List<ShareContentAccess> result = new List<ShareContentAccess>();
-            store.StartSearch(MAServerId, searchTargetInfo.CancelId);
-            try
-            {
-                foreach (ShareContentAccess record in candidates)
-                {
-                    if (result.Count >= searchTargetInfo.NumberToGet || store.IsSearchCanceled(MAServerId, searchTargetInfo.CancelId))
-                    {
-                        break;
-                    }
-                    if (searchConditions.time_created_start <= record.time_created && record.time_created <= searchConditions.time_created_end
-                        && (rules == null || rules.Any(rule => ManagedServerData.IsDetected(rule, record))))
-                    {
-                        result.Add(record);
-                    }
-                }
-            }
-            finally
-            {
-                store.EndSearch(MAServerId, searchTargetInfo.CancelId);
-            }
-            return result.ToArray();
+            return store.SearchRecords(MAServerId, tableRecords, searchConditions.is_desc_of_time_created, searchTargetInfo,
+                record => searchConditions.time_created_start <= record.time_created && record.time_created <= searchConditions.time_created_end
+                          && (rules == null || rules.Any(rule => ManagedServerData.IsDetected(rule, record))));
         }
 
         public void cancelGetShareListAtAccessMonitoring(string MAServerId, string CancelId)

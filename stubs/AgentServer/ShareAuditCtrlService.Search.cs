@@ -41,38 +41,8 @@ namespace AgentServer
                 return StandInDataManage.TablePart.Log.GetRecords(data, table).ToList();
             });
 
-            IEnumerable<ShareContentAccess> candidates = searchConditions.is_desc_of_time_created
-                ? tableRecords.OrderByDescending(record => record.id)
-                : tableRecords.OrderBy(record => record.id);
-            long auditLogID = searchTargetInfo.AuditLogID;
-            if (auditLogID != AuditLogTargetInfo.AUDIT_LOG_ID_NONE_SPECIFIED)
-            {
-                candidates = searchTargetInfo.IsAfterSpecifiedID
-                    ? candidates.Where(record => record.id > auditLogID)
-                    : candidates.Where(record => record.id < auditLogID);
-            }
-
-            List<ShareContentAccess> result = new List<ShareContentAccess>();
-            store.StartSearch(MAServerId, searchTargetInfo.CancelId);
-            try
-            {
-                foreach (ShareContentAccess record in candidates)
-                {
-                    if (result.Count >= searchTargetInfo.NumberToGet || store.IsSearchCanceled(MAServerId, searchTargetInfo.CancelId))
-                    {
-                        break;
-                    }
-                    if (IsMatched(searchConditions, record))
-                    {
-                        result.Add(record);
-                    }
-                }
-            }
-            finally
-            {
-                store.EndSearch(MAServerId, searchTargetInfo.CancelId);
-            }
-            return result.ToArray();
+            return store.SearchRecords(MAServerId, tableRecords, searchConditions.is_desc_of_time_created, searchTargetInfo,
+                record => IsMatched(searchConditions, record));
         }
 
         public void cancelGetShareList(string MAServerId, string CancelId)

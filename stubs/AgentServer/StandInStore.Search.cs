@@ -1,7 +1,11 @@
 // Stand-in for the agent server (エージェントサーバーのスタンドイン): the audit-log searches running
 // now, per managed server and cancel id, so that cancelGetShareList can make the running getSareList
-// return early. Kept apart from the store's lock: a cancel must not wait for the search it cancels.
+// return early, and the paging that getSareList and getShareListAtAccessMonitoring share. Kept apart
+// from the store's lock: a cancel must not wait for the search it cancels.
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Layout.AgentClient;
 
 namespace AgentServer
 {
@@ -56,6 +60,47 @@ namespace AgentServer
                 bool isCanceled;
                 return runningSearches.TryGetValue(SearchKey(serverID, cancelID), out isCanceled) && isCanceled;
             }
+        }
+
+        /// <summary>
+        /// 検索の1回分: テーブルの監査ログを時刻順(IDの順)に並べ、指定のIDより後(前)から、条件に合うものを
+        /// 指定の件数まで返す。取り消されたらそこまでを返す。
+        /// </summary>
+        public ShareContentAccess[] SearchRecords(string serverID, List<ShareContentAccess> tableRecords, bool isDescOfTimeCreated,
+                                                  AuditLogTargetInfo searchTargetInfo, Func<ShareContentAccess, bool> isMatched)
+        {
+            IEnumerable<ShareContentAccess> candidates = isDescOfTimeCreated
+                ? tableRecords.OrderByDescending(record => record.id)
+                : tableRecords.OrderBy(record => record.id);
+            long auditLogID = searchTargetInfo.AuditLogID;
+            if (auditLogID != AuditLogTargetInfo.AUDIT_LOG_ID_NONE_SPECIFIED)
+            {
+                candidates = searchTargetInfo.IsAfterSpecifiedID
+                    ? candidates.Where(record => record.id > auditLogID)
+                    : candidates.Where(record => record.id < auditLogID);
+            }
+
+            List<ShareContentAccess> result = new List<ShareContentAccess>();
+            StartSearch(serverID, searchTargetInfo.CancelId);
+            try
+            {
+                foreach (ShareContentAccess record in candidates)
+                {
+                    if (result.Count >= searchTargetInfo.NumberToGet || IsSearchCanceled(serverID, searchTargetInfo.CancelId))
+                    {
+                        break;
+                    }
+                    if (isMatched(record))
+                    {
+                        result.Add(record);
+                    }
+                }
+            }
+            finally
+            {
+                EndSearch(serverID, searchTargetInfo.CancelId);
+            }
+            return result.ToArray();
         }
     }
 }
