@@ -674,17 +674,17 @@ namespace Layout.Operation
 
         private void CallUserSearchPage(object sender, RoutedEventArgs routedEvent)
         {
-            RunWithErrorHandling("ユーザー別検索 ページ 呼び出し中", () => ShowSearchContents(UserSearchContents));
+            RunWithErrorHandling("ユーザー別検索 ページ 呼び出し中", () => CallSearchPageAsync(UserSearchContents));
         }
 
         private void CallContentsSearchPage(object sender, RoutedEventArgs routedEvent)
         {
-            RunWithErrorHandling("コンテンツ検索 ページ 呼び出し中", () => ShowSearchContents(ContentsSearchContents));
+            RunWithErrorHandling("コンテンツ検索 ページ 呼び出し中", () => CallSearchPageAsync(ContentsSearchContents));
         }
 
         private void CallAdvancedSearchPage(object sender, RoutedEventArgs routedEvent)
         {
-            RunWithErrorHandling("詳細検索 ページ 呼び出し中", () => ShowSearchContents(AdvancedSearchContents));
+            RunWithErrorHandling("詳細検索 ページ 呼び出し中", () => CallSearchPageAsync(AdvancedSearchContents));
         }
 
         private void CallManagedServerEditWindow(object sender, RoutedEventArgs routedEvent)
@@ -713,6 +713,18 @@ namespace Layout.Operation
                     UpdateContents();
                 }
             });
+        }
+
+        private void CallSearchPageAsync(SearchPage page)
+        {
+            ShowSearchContents(page);
+            StartUpdateOfContentsAsync();
+        }
+
+        private void MainOperationWindowLoaded(object sender, RoutedEventArgs routedEvent)
+        {
+            // 最初のページの内容を取得する
+            RunWithErrorHandling("メイン画面 読み込み中", StartUpdateOfContentsAsync);
         }
 
         private void ClickLogout(object sender, RoutedEventArgs routedEvent)
