@@ -194,6 +194,7 @@ namespace Layout.Operation
             {
                 return;
             }
+            bool wasConnected = target.ServerStatus == ManagedAgentServerStatus.Connected;
             if (!ReferenceEquals(target, latestAgentServerInfo))
             {
                 CopyServerData(latestAgentServerInfo, target);
@@ -201,6 +202,11 @@ namespace Layout.Operation
             if (target.ServerID == Model.AgentServerID)
             {
                 UpdateModelWithSelectedAgentServerInfo(target);
+                // 接続状態が変わったら、ダッシュボードと接続管理ページを切り替える(一定時間ごとの更新でも)
+                if (wasConnected != (target.ServerStatus == ManagedAgentServerStatus.Connected))
+                {
+                    ShowDashboardContents(target.CurrentDashboardContents);
+                }
             }
         }
 
@@ -556,12 +562,7 @@ namespace Layout.Operation
             {
                 return;
             }
-            bool wasConnected = selected.ServerStatus == ManagedAgentServerStatus.Connected;
             SetLatestAgentServerInfo(GetLatestAgentServerInfo(selected.ServerID));
-            if (wasConnected != (selected.ServerStatus == ManagedAgentServerStatus.Connected))
-            {
-                ShowDashboardContents(selected.CurrentDashboardContents);
-            }
             ContentsUpdatePage current = CurrentPage;
             if (current != null)
             {
@@ -614,24 +615,44 @@ namespace Layout.Operation
             {
                 UpdateProcessor.CancelWithWithoutConfirmation();
             }
-            UpdateProcessor = new AsyncTaskProcessor(page.UpdateOfContentsAsync, selected, CompleteOfUpdateContents, () => { },
-                                                     CancelOfUpdateContents, FaultOfUpdateContents,
-                                                     AsyncTaskProcessor.ProcessMethod.AlwaysAsync, false);
-            UpdateProcessor.Execution();
+            SetDuringUpdateContentsAsync(selected, true);
+            AsyncTaskProcessor processor = null;
+            processor = new AsyncTaskProcessor(page.UpdateOfContentsAsync, selected,
+                                               cancellationToken => EndOfUpdateContents(processor, selected), () => { },
+                                               canceledProcessor => EndOfUpdateContents(processor, selected),
+                                               (problematicTask, cancellationToken) => FaultOfUpdateContents(processor, selected, problematicTask),
+                                               AsyncTaskProcessor.ProcessMethod.AlwaysAsync, false);
+            UpdateProcessor = processor;
+            processor.Execution();
         }
 
-        private void CompleteOfUpdateContents(CancellationToken cancellationToken)
+        /// <summary>
+        /// バックグラウンドで更新中かどうかをサーバー情報に記録し、接続管理ページの表示(中止/再試行)に反映する
+        /// </summary>
+        private void SetDuringUpdateContentsAsync(ManagedAgentServerInfo agentServerInfo, bool isDuringUpdateContentsAsync)
         {
+            agentServerInfo.IsDuringUpdateContentsAsync = isDuringUpdateContentsAsync;
+            if (ReferenceEquals(CurrentPage, AgentServerConnectionContents))
+            {
+                AgentServerConnectionContents.UpdateWithContents();
+            }
+        }
+
+        /// <summary>
+        /// 更新の終了(取り消しを含む)。後から始まった更新が動いている間は、その表示を保つ
+        /// </summary>
+        private void EndOfUpdateContents(AsyncTaskProcessor processor, ManagedAgentServerInfo agentServerInfo)
+        {
+            if (ReferenceEquals(UpdateProcessor, processor))
+            {
+                SetDuringUpdateContentsAsync(agentServerInfo, false);
+            }
             UpdateTimeLeftOfRegularRun();
         }
 
-        private void CancelOfUpdateContents(AsyncTaskProcessor asyncTaskProcessor)
+        private void FaultOfUpdateContents(AsyncTaskProcessor processor, ManagedAgentServerInfo agentServerInfo, Task problematicTask)
         {
-            UpdateTimeLeftOfRegularRun();
-        }
-
-        private void FaultOfUpdateContents(Task problematicTask, CancellationToken cancellationToken)
-        {
+            EndOfUpdateContents(processor, agentServerInfo);
             if (ErrorManager.JudgeMainOperationWindowAsyncError(true, problematicTask, "内容の更新中"))
             {
                 Logout();
