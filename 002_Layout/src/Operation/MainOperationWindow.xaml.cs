@@ -206,6 +206,7 @@ namespace Layout.Operation
                 if (wasConnected != (target.ServerStatus == ManagedAgentServerStatus.Connected))
                 {
                     ShowDashboardContents(target.CurrentDashboardContents);
+                    StartUpdateOfContentsAsync();
                 }
             }
         }
