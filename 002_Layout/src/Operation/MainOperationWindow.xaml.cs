@@ -55,10 +55,8 @@ namespace Layout.Operation
 
         private bool IsLoggedOut { get; set; }
 
-        private MainOperationWindowModel Model
-        {
-            get { return (MainOperationWindowModel)DataContext; }
-        }
+        /// <summary>画面のモデル(ワーカースレッドからも読めるよう、DataContextを保持する)</summary>
+        private MainOperationWindowModel Model { get; set; }
 
         /// <summary>表示中のページ</summary>
         /// <remarks>アクセス監視ではタブのページ(サマリー/検知履歴)を更新し、表示はタブを持つページで行う</remarks>
@@ -86,6 +84,7 @@ namespace Layout.Operation
                                    int numberOfSimultaneousSearches, int repetitionWaitTimeOfSimultaneousSearches)
         {
             InitializeComponent();
+            Model = (MainOperationWindowModel)DataContext;
 
             ExecutionTimeOfRegularRun = executionTimeOfRegularRun;
             AccessMachine = accessMachine;
@@ -217,9 +216,30 @@ namespace Layout.Operation
         public List<EventLogTable> GetLatestEventLogTableList(string serverID)
         {
             // 種別の指定なし(空文字)で全てのテーブルを取得する
-            EventLogTable[] tables = AgentClientManager.getInstance().GetSystemSettingCtrlClient().getTableList(serverID, "");
+            EventLogTable[] tables;
+            try
+            {
+                tables = AgentClientManager.getInstance().GetSystemSettingCtrlClient().getTableList(serverID, "");
+            }
+            catch (Exception)
+            {
+                SetFailedToGetTableMessage(serverID, Visibility.Visible);
+                throw;
+            }
+            SetFailedToGetTableMessage(serverID, Visibility.Collapsed);
             List<EventLogTable> result = new List<EventLogTable>(tables ?? new EventLogTable[0]);
             return result.OrderBy(table => table.start_date).ThenBy(table => table.table_number).ToList();
+        }
+
+        /// <summary>
+        /// 選択中のサーバーのテーブルが取得できなかったことを表示する(ワーカースレッドからも呼ばれる)
+        /// </summary>
+        private void SetFailedToGetTableMessage(string serverID, Visibility visibility)
+        {
+            if (serverID == Model.AgentServerID)
+            {
+                Model.FailedToGetTableMessageVisibility = visibility;
+            }
         }
 
         /// <summary>
@@ -323,6 +343,7 @@ namespace Layout.Operation
                 info.IsSelected = ReferenceEquals(info, target);
             }
             Model.AgentServerID = target.ServerID;
+            Model.FailedToGetTableMessageVisibility = Visibility.Collapsed;
             UpdateModelWithSelectedAgentServerInfo(target);
             ShowDashboardContents(target.CurrentDashboardContents);
         }
