@@ -47,8 +47,6 @@ namespace Layout.Operation
         /// <summary>次の更新までの残り時間(秒)</summary>
         private int TimeLeftOfRegularRun { get; set; }
 
-        private string AccessMachine { get; set; }
-
         private DispatcherTimer RegularRunTimer { get; set; }
 
         private AsyncTaskProcessor UpdateProcessor { get; set; }
@@ -87,7 +85,6 @@ namespace Layout.Operation
             Model = (MainOperationWindowModel)DataContext;
 
             ExecutionTimeOfRegularRun = executionTimeOfRegularRun;
-            AccessMachine = accessMachine;
             WebSiteUrlSSL = webSiteUrl;
             NumberOfSimultaneousSearches = numberOfSimultaneousSearches;
             RepetitionWaitTimeOfSimultaneousSearches = repetitionWaitTimeOfSimultaneousSearches;
@@ -838,21 +835,7 @@ namespace Layout.Operation
             {
                 return;
             }
-            IsLoggedOut = true;
-            RegularRunTimer.Stop();
-            if (UpdateProcessor != null && !UpdateProcessor.IsCompleted)
-            {
-                UpdateProcessor.CancelWithWithoutConfirmation();
-            }
-            try
-            {
-                AgentClientManager.getInstance().CloseAll();
-            }
-            catch (Exception exception)
-            {
-                // サインアウトに失敗しても画面は接続画面に戻す
-                Logger.Warn("ログアウトに失敗しました", exception);
-            }
+            SignOut();
 
             // 接続画面を先に開くことで、最後の画面が閉じてアプリケーションが終了することを防ぐ
             ConnectionWindow connectionWindow = new ConnectionWindow();
@@ -869,16 +852,28 @@ namespace Layout.Operation
             if (!IsLoggedOut)
             {
                 // 閉じるボタンで終了する場合もサインアウトする
-                IsLoggedOut = true;
-                RegularRunTimer.Stop();
-                try
-                {
-                    AgentClientManager.getInstance().CloseAll();
-                }
-                catch (Exception exception)
-                {
-                    Logger.Warn("ログアウトに失敗しました", exception);
-                }
+                SignOut();
+            }
+        }
+
+        /// <summary>
+        /// 一定時間ごとの更新を止めてサインアウトする(失敗しても画面は閉じる)
+        /// </summary>
+        private void SignOut()
+        {
+            IsLoggedOut = true;
+            RegularRunTimer.Stop();
+            if (UpdateProcessor != null && !UpdateProcessor.IsCompleted)
+            {
+                UpdateProcessor.CancelWithWithoutConfirmation();
+            }
+            try
+            {
+                AgentClientManager.getInstance().CloseAll();
+            }
+            catch (Exception exception)
+            {
+                Logger.Warn("ログアウトに失敗しました", exception);
             }
         }
 
