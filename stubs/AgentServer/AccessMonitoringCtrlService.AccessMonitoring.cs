@@ -107,7 +107,7 @@ namespace AgentServer
             List<AccessMonitoringRuleEditOnly> rules = null;
             List<ShareContentAccess> tableRecords = store.WithServer(MAServerId, METHOD_CODE_GET_SHARE_LIST, data =>
             {
-                EventLogTable table = FindTable(data, METHOD_CODE_GET_SHARE_LIST, "01", searchTargetInfo.EventLogTableType, searchTargetInfo.EventLogTableNumber);
+                EventLogTable table = data.FindTable(searchTargetInfo.EventLogTableType, searchTargetInfo.EventLogTableNumber, METHOD_CODE_GET_SHARE_LIST, "01");
                 EventLogTableDataStatus status = StandInDataManage.TablePart.Monitoring.GetStatus(table);
                 if (status == EventLogTableDataStatus.DuringRestore)
                 {
@@ -141,7 +141,7 @@ namespace AgentServer
         {
             return store.WithServer(MAServerId, METHOD_CODE_GET_RULE_LOG_LIST, data =>
             {
-                EventLogTable table = FindTable(data, METHOD_CODE_GET_RULE_LOG_LIST, "02", table_type, table_number);
+                EventLogTable table = data.FindTable(table_type, table_number, METHOD_CODE_GET_RULE_LOG_LIST, "02");
                 ShareContentAccess record = StandInDataManage.TablePart.Log.GetRecords(data, table).FirstOrDefault(candidate => candidate.id == auditLogID);
                 if (record == null)
                 {
@@ -174,17 +174,6 @@ namespace AgentServer
         /// <summary>
         /// 指定のテーブル。ない場合はmethodCodeとcodeのエラー。
         /// </summary>
-        private static EventLogTable FindTable(ManagedServerData data, string methodCode, string code, string tableType, int tableNumber)
-        {
-            EventLogTable table = data.Tables.FirstOrDefault(candidate => candidate.table_type == tableType && candidate.table_number == tableNumber);
-            if (table == null)
-            {
-                throw StandInFault.Create(methodCode, code,
-                    string.Format("テーブルが見つかりません。({0} {1})", tableType, tableNumber));
-            }
-            return table;
-        }
-
         private static System.ServiceModel.FaultException<ErrorInfo> RuleNotFound(string methodCode, string ruleID)
         {
             return StandInFault.Create(methodCode, "02", string.Format("アクセス監視ルールが見つかりません。(ID:{0})", ruleID));

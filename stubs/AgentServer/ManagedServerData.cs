@@ -96,6 +96,19 @@ namespace AgentServer
             return copy;
         }
 
+        /// <summary>
+        /// 種別と番号の合うテーブル(なければ指定のコードのエラー)
+        /// </summary>
+        public EventLogTable FindTable(string tableType, int tableNumber, string methodCode, string code)
+        {
+            EventLogTable table = Tables.FirstOrDefault(candidate => candidate.table_type == tableType && candidate.table_number == tableNumber);
+            if (table == null)
+            {
+                throw StandInFault.Create(methodCode, code, string.Format("テーブルが見つかりません。({0} {1})", tableType, tableNumber));
+            }
+            return table;
+        }
+
         public static EventLogTable CopyTable(EventLogTable source)
         {
             EventLogTable copy = new EventLogTable();

@@ -23,13 +23,7 @@ namespace AgentServer
         {
             List<ShareContentAccess> tableRecords = store.WithServer(MAServerId, METHOD_CODE_GET_SHARE_LIST, data =>
             {
-                EventLogTable table = data.Tables.FirstOrDefault(candidate => candidate.table_type == searchTargetInfo.EventLogTableType
-                    && candidate.table_number == searchTargetInfo.EventLogTableNumber);
-                if (table == null)
-                {
-                    throw StandInFault.Create(METHOD_CODE_GET_SHARE_LIST, "01",
-                        string.Format("テーブルが見つかりません。({0} {1})", searchTargetInfo.EventLogTableType, searchTargetInfo.EventLogTableNumber));
-                }
+                EventLogTable table = data.FindTable(searchTargetInfo.EventLogTableType, searchTargetInfo.EventLogTableNumber, METHOD_CODE_GET_SHARE_LIST, "01");
                 if (table.DataStatus == EventLogTableDataStatus.DuringRestore)
                 {
                     throw StandInFault.Create(METHOD_CODE_GET_SHARE_LIST, "02", string.Format("テーブルは復元中です。({0})", table.table_number));

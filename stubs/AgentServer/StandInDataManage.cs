@@ -193,19 +193,9 @@ namespace AgentServer
 
         #region テーブル
 
-        private static EventLogTable FindTable(ManagedServerData data, string tableType, int tableNumber, string methodCode)
-        {
-            EventLogTable table = data.Tables.FirstOrDefault(candidate => candidate.table_type == tableType && candidate.table_number == tableNumber);
-            if (table == null)
-            {
-                throw StandInFault.Create(methodCode, "01", string.Format("テーブルが見つかりません。({0} {1})", tableType, tableNumber));
-            }
-            return table;
-        }
-
         private static List<EventLogTable> FindTables(ManagedServerData data, EventLogTable[] targets, string methodCode)
         {
-            return (targets ?? new EventLogTable[0]).Select(target => FindTable(data, target.table_type, target.table_number, methodCode)).ToList();
+            return (targets ?? new EventLogTable[0]).Select(target => data.FindTable(target.table_type, target.table_number, methodCode, "01")).ToList();
         }
 
         private static void CheckStatus(TablePart part, EventLogTable table, string methodCode, string operation, params EventLogTableDataStatus[] statuses)
@@ -288,7 +278,7 @@ namespace AgentServer
         {
             store.WithServer(serverID, methodCode, data =>
             {
-                EventLogTable table = FindTable(data, tableType, tableNumber, methodCode);
+                EventLogTable table = data.FindTable(tableType, tableNumber, methodCode, "01");
                 CheckStatus(part, table, methodCode, "復元取消", EventLogTableDataStatus.DuringRestore, EventLogTableDataStatus.RestoreError);
                 part.SetStatus(table, EventLogTableDataStatus.Deleted);
                 data.SolveWarnObstacle(part.GetCause("restore", table));
@@ -302,7 +292,7 @@ namespace AgentServer
         {
             store.WithServer(serverID, methodCode, data =>
             {
-                EventLogTable table = FindTable(data, tableType, tableNumber, methodCode);
+                EventLogTable table = data.FindTable(tableType, tableNumber, methodCode, "01");
                 CheckStatus(part, table, methodCode, "削除", EventLogTableDataStatus.Restored);
                 part.SetStatus(table, EventLogTableDataStatus.Deleted);
             });
