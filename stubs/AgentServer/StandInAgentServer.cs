@@ -142,7 +142,7 @@ namespace AgentServer
             loginHost.Open();
 
             endedSessionListener = new HttpListener();
-            endedSessionListener.Prefixes.Add(IS_MONO ? (Settings.Https ? "https" : "http") + "://*:" + Settings.Port + "/" : BaseAddress);
+            endedSessionListener.Prefixes.Add(BaseAddress);
             endedSessionListener.Start();
             HttpListener listener = endedSessionListener;
             Thread responder = new Thread(() => AnswerNotFound(listener));
@@ -245,8 +245,8 @@ namespace AgentServer
         public BasicHttpBinding CreateBinding(bool isSignedIn)
         {
             BasicHttpBinding binding = new BasicHttpBinding(Settings.Https ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None);
-            // 設定のアドレスだけで待ち受ける(Monoではポートのすべてのアドレス)
-            binding.HostNameComparisonMode = IS_MONO ? HostNameComparisonMode.StrongWildcard : HostNameComparisonMode.Exact;
+            // 設定のアドレスだけで待ち受ける
+            binding.HostNameComparisonMode = HostNameComparisonMode.Exact;
             binding.SendTimeout = TRANSFER_TIMEOUT;
             binding.ReceiveTimeout = TRANSFER_TIMEOUT;
             binding.MaxReceivedMessageSize = int.MaxValue;

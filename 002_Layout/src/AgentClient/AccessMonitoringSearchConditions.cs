@@ -10,9 +10,18 @@ namespace Layout.AgentClient
     [DataContract(Name = "AccessMonitoringSearchConditions", Namespace = "wcf")]
     public class AccessMonitoringSearchConditions : INotifyPropertyChanged
     {
-        /// <summary>対象ルールID(空文字は全てのルール)</summary>
+        private string ruleID;
+        /// <summary>対象ルールID(空文字は全てのルール)。ルール一覧の選択に伝える</summary>
         [DataMember]
-        public string rule_id { get; set; }
+        public string rule_id
+        {
+            get { return ruleID; }
+            set
+            {
+                ruleID = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("rule_id"));
+            }
+        }
         [DataMember]
         public DateTime time_created_start { get; set; }
         [DataMember]

@@ -517,6 +517,10 @@ namespace Layout.AgentClient
 			{
 				ServiceUtil.setHTTPProxy(serviceEndpoint, channelFactory, VAServerProxy);
 			}
+			else
+			{
+				ServiceUtil.resetHTTPProxy();
+			}
 		}
 
 		private void Login(string password)

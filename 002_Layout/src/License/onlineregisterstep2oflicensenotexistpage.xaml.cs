@@ -12,6 +12,7 @@ using Layout.License ;
 using Layout.Utility;
 using Layout.Utility.Message;
 using Layout.AgentClient;
+using System.Xml.Serialization;
 #endregion
 
 namespace Layout.License
@@ -24,6 +25,8 @@ namespace Layout.License
         /// <summary>
         /// This page takes no data. Step 1 navigates here when the server returns an empty
         /// activation list.
+        /// InitializeComponent wires the XAML Hyperlink and Button handlers, which must be
+        /// accessible members here.
         /// </summary>
         public OnlineRegisterStep2OfLicenseNotExistPage()
         {

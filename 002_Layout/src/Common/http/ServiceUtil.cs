@@ -17,6 +17,11 @@ namespace Common.http
         public static TimeSpan SYSTEM_TIME_ERROR_TOLERANCE { get; set; }
 
         /// <summary>
+        /// 起動時の既定のプロキシ(プロキシを使わない接続で戻す)
+        /// </summary>
+        private static readonly IWebProxy systemDefaultProxy = WebRequest.DefaultWebProxy;
+
+        /// <summary>
         /// SOAP(BasicHttpBinding)のバインディングを作る。httpsでは通信を暗号化し、サインイン後は
         /// ユーザー名とワンタイムパスワードで認証する。
         /// </summary>
@@ -59,6 +64,14 @@ namespace Common.http
             // 資格情報付きのプロキシはWCFのバインディングに持たせられないため、既定のプロキシとして使う
             WebRequest.DefaultWebProxy = proxy;
             binding.UseDefaultWebProxy = true;
+        }
+
+        /// <summary>
+        /// 以前の接続で設定したプロキシをやめ、起動時の既定のプロキシに戻す
+        /// </summary>
+        public static void resetHTTPProxy()
+        {
+            WebRequest.DefaultWebProxy = systemDefaultProxy;
         }
     }
 }
