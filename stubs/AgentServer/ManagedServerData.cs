@@ -50,7 +50,7 @@ namespace AgentServer
             Status = ManagedAgentServerStatus.Connected;
             AuditRecords = auditRecords;
             Tables = tables;
-            Setting = MakeDefaultSetting();
+            Setting = MakeDefaultSetting(server.ServerID);
         }
 
         /// <summary>
@@ -63,6 +63,17 @@ namespace AgentServer
                 return Tables.Where(table => table.DataStatus == EventLogTableDataStatus.DuringRecording
                     || table.DataStatus == EventLogTableDataStatus.Recorded
                     || table.DataStatus == EventLogTableDataStatus.Restored);
+            }
+        }
+
+        /// <summary>
+        /// インデックスを削除する: 検索できたテーブルを要再インデックスにする
+        /// </summary>
+        public void DeleteIndexes()
+        {
+            foreach (EventLogTable table in SearchableTables.ToList())
+            {
+                table.DataStatus = EventLogTableDataStatus.NecessaryToReindex;
             }
         }
 
@@ -128,17 +139,18 @@ namespace AgentServer
         }
 
         /// <summary>
-        /// 起動時のサービス設定(テーブルの切り替えは日曜日)
+        /// 起動時のサービス設定(テーブルの切り替えは日曜日、DBの保存期間は12週)
         /// </summary>
-        private static ServiceSetting MakeDefaultSetting()
+        private static ServiceSetting MakeDefaultSetting(string serverID)
         {
             ServiceSetting setting = new ServiceSetting();
-            // 保存先はスタンドインのフォルダの下に作る(このマシンのディスクの容量と空きを報告する)
-            string dataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AuditData");
+            // 保存先はスタンドインのフォルダの下にサーバーごとに作る(このマシンのディスクの容量と空きを報告する)
+            string dataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AuditData", serverID);
             setting.DB_Data_Dir = Directory.CreateDirectory(Path.Combine(dataFolder, "DB")).FullName;
             setting.Install_DOW = (int)DayOfWeek.Sunday;
             setting.MaintenanceJobStartHM = "0300";
             setting.Basic = new BasicSetting();
+            setting.Basic.Table_Maintenance_W = 12;
             setting.Basic.Tmp_Dir = Directory.CreateDirectory(Path.Combine(dataFolder, "Tmp")).FullName;
             setting.Basic.Arc_Dir = Directory.CreateDirectory(Path.Combine(dataFolder, "Archive")).FullName;
             setting.Domain = new DomainSetting();

@@ -15,13 +15,7 @@ namespace AgentServer
         /// </summary>
         public void forceRestoration(string MAServerId)
         {
-            store.WithServer(MAServerId, METHOD_CODE_FORCE_RESTORATION, data =>
-            {
-                foreach (EventLogTable table in data.SearchableTables)
-                {
-                    table.DataStatus = EventLogTableDataStatus.NecessaryToReindex;
-                }
-            });
+            store.WithServer(MAServerId, METHOD_CODE_FORCE_RESTORATION, data => data.DeleteIndexes());
         }
 
         public Task forceRestorationAsync(string MAServerId)

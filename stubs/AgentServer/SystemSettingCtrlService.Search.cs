@@ -24,7 +24,8 @@ namespace AgentServer
         }
 
         /// <summary>
-        /// 管理対象サーバーのサービス設定を丸ごと置き換える(設定がない場合はSS03/02)
+        /// 管理対象サーバーのサービス設定を丸ごと置き換える(設定がない場合はSS03/02)。インデックスの種類が
+        /// 変わればインデックスを削除する(作成時に新しい種類で作り直す)
         /// </summary>
         public void setAgentSetting(string MAServerId, ServiceSetting setting)
         {
@@ -32,7 +33,14 @@ namespace AgentServer
             {
                 throw StandInFault.Create(METHOD_CODE_SET_AGENT_SETTING, "02", "サービス設定が指定されていません。");
             }
-            store.WithServer(MAServerId, METHOD_CODE_SET_AGENT_SETTING, data => { data.Setting = setting; });
+            store.WithServer(MAServerId, METHOD_CODE_SET_AGENT_SETTING, data =>
+            {
+                if (setting.Basic != null && data.Setting.Basic != null && setting.Basic.IndexType != data.Setting.Basic.IndexType)
+                {
+                    data.DeleteIndexes();
+                }
+                data.Setting = setting;
+            });
         }
 
         /// <summary>

@@ -302,8 +302,9 @@ namespace Layout.DataManage
 
                 // This falls back to the info already displayed, updated with the new settings, so
                 // the previous sizes stay on screen. If nothing is displayed yet, the new object
-                // without sizes is used.
-                ManagedDBDataInfo dbInfo = (ManagedDBDataInfo)this.DBSavedDestinationInfo.DataContext;
+                // without sizes is used. The control is read on its own thread (this also runs on
+                // the refresh's worker thread).
+                ManagedDBDataInfo dbInfo = Dispatcher.Invoke(() => this.DBSavedDestinationInfo.DataContext as ManagedDBDataInfo);
                 if (dbInfo != null)
                 {
                     managedDBDataInfo = dbInfo;

@@ -818,6 +818,14 @@ namespace Layout.Operation
                 selectedID = newList.Count > 0 ? newList[0].ServerID : null;
             }
             Model.AgentServerID = null;
+            if (selectedID == null)
+            {
+                // 管理対象サーバーがなくなったら、削除されたサーバーのページを閉じる
+                Model.IsEnabledSummaryButton = false;
+                Model.IsEnabledEachSearchButton = false;
+                ShowContents(null);
+                return;
+            }
             SelectAgentServer(selectedID);
             StartUpdateOfContentsAsync();
         }
