@@ -169,6 +169,14 @@ namespace AgentServer
         }
 
         /// <summary>
+        /// 監査ログのアカウント(ビューワーの監査ログと同じ「ユーザー@ドメイン」)。検索と攻撃検知が使う
+        /// </summary>
+        public static string AccountID(ShareContentAccess record)
+        {
+            return string.Format("{0}@{1}", record.subject_user_name, record.subject_domain_name);
+        }
+
+        /// <summary>
         /// "standin.local"から"STANDIN"を作る
         /// </summary>
         private static string MakeNetBiosName(string domainName)

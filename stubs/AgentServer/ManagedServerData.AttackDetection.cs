@@ -157,8 +157,8 @@ namespace AgentServer
             AttackDetectionBean detection = new AttackDetectionBean();
             detection.detect_id = detectID;
             detection.address = address;
-            // ビューワーの監査ログと同じ「ユーザー@ドメイン」(詳細画面はこのアカウントで監査ログを検索する)
-            detection.account_id = string.Format("{0}@{1}", last.subject_user_name, last.subject_domain_name);
+            // 詳細画面はこのアカウントで監査ログを検索する
+            detection.account_id = AuditRecordMaker.AccountID(last);
             detection.detect_date_from = from;
             detection.detect_date_to = to;
             detection.cont_num = run.Count;

@@ -63,9 +63,8 @@ namespace AgentServer
             {
                 return false;
             }
-            string accountID = string.Format("{0}@{1}", record.subject_user_name, record.subject_domain_name);
             string targetPath = (record.share_name + "\\" + record.relative_target_name).Replace("\\\\*", "");
-            return IsMatched(conditions.user_domain_name, conditions.user_domain_name_detail_condition, accountID)
+            return IsMatched(conditions.user_domain_name, conditions.user_domain_name_detail_condition, AuditRecordMaker.AccountID(record))
                 && IsMatched(conditions.subject_group_names, conditions.subject_group_names_detail_condition, record.subject_group_names)
                 && IsMatched(conditions.ip_address, conditions.ip_address_detail_condition, record.ip_address)
                 && IsMatched(conditions.path_keyword, conditions.path_keyword_detail_condition, targetPath)
