@@ -69,9 +69,14 @@ namespace AgentServer
             return store.WithServer(MAServerId, "LS09", data => true);
         }
 
+        /// <summary>
+        /// ライセンスサーバーへの接続テスト: スタンドインはライセンスサーバーに接続しないので、常にエラー
+        /// </summary>
         public bool checkLicenseServerAccess(string MAServerId, ProxySetting psetting)
         {
-            return store.WithServer(MAServerId, "LS10", data => false);
+            store.WithServer(MAServerId, "LS10", data => { });
+            throw StandInFault.Create("LS10", CODE_REFUSED,
+                "ライセンスサーバーに接続できませんでした。(スタンドインはライセンスサーバーに接続しません)");
         }
 
         public bool reloadLicense(string MAServerId)

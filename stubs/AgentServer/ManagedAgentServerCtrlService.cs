@@ -1,7 +1,8 @@
 // Stand-in for the agent server (エージェントサーバーのスタンドイン): the managed agent servers
 // (ManagedAgentServerCtrl, base + sessionId + "/ManagedAgentServer"). It lists, adds, updates and
-// deletes the servers of its store, reports their status (Connected for a server it holds;
-// stopConnection / tryConnection change it), and tests an access point with a TCP connection.
+// deletes the servers of its store, and tests an access point with a TCP connection. A server is
+// connected while its access point answers (StandInStore.CheckConnection): checked at start, when it
+// is added or its access point changes, and by tryConnection; stopConnection disconnects it.
 //
 // Method codes: MA01 getManagedAgentServerInfoList ... MA12 ReloadManagedAgentServerInfo, in the
 // order of the contract. Codes: 01 invalid access point, 02 not reachable, 90 no such server.
@@ -12,7 +13,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading.Tasks;
 using Layout.AgentClient;
@@ -34,9 +34,6 @@ namespace AgentServer
         private const string METHOD_CODE_TRY_CONNECTION = "MA08";
         private const string METHOD_CODE_GET_INFO = "MA09";
         private const string METHOD_CODE_RELOAD_INFO = "MA12";
-
-        /// <summary>接続テストで待つ時間</summary>
-        private static readonly TimeSpan CONNECTION_TEST_TIMEOUT = new TimeSpan(0, 0, 3);
 
         private readonly StandInStore store;
 
@@ -77,7 +74,7 @@ namespace AgentServer
                 VerifyAccessPoint(METHOD_CODE_ADD, target);
             }
             DateTime now = DateTime.Now;
-            return store.Locked(() =>
+            List<string> addedIDs = store.Locked(() =>
             {
                 List<string> serverIDs = new List<string>();
                 foreach (ManagedAgentServer target in targets)
@@ -90,8 +87,13 @@ namespace AgentServer
                     }
                     serverIDs.Add(store.AddServer(copy, store.Version, now).Server.ServerID);
                 }
-                return string.Join(",", serverIDs);
+                return serverIDs;
             });
+            foreach (string serverID in addedIDs)
+            {
+                store.CheckConnection(serverID, METHOD_CODE_ADD);
+            }
+            return string.Join(",", addedIDs);
         }
 
         public Task<string> addManagedAgentServerAsync(ManagedAgentServer[] server)
@@ -109,15 +111,26 @@ namespace AgentServer
             {
                 VerifyAccessPoint(METHOD_CODE_UPDATE, target);
             }
-            store.Locked(() =>
+            List<string> movedIDs = store.Locked(() =>
             {
                 // 1台でもなければ何も変えない
                 List<ManagedServerData> found = targets.Select(target => store.GetServer(target.ServerID, METHOD_CODE_UPDATE)).ToList();
+                List<string> serverIDs = new List<string>();
                 for (int i = 0; i < targets.Length; i++)
                 {
+                    if (found[i].Server.ServerAccessPoint != targets[i].ServerAccessPoint)
+                    {
+                        serverIDs.Add(found[i].Server.ServerID);
+                    }
                     found[i].UpdateServer(targets[i]);
                 }
+                return serverIDs;
             });
+            // アクセスポイントを変えたサーバーは接続し直す
+            foreach (string serverID in movedIDs)
+            {
+                store.CheckConnection(serverID, METHOD_CODE_UPDATE);
+            }
         }
 
         public Task updateManagedAgentServerAsync(ManagedAgentServer[] server)
@@ -151,20 +164,7 @@ namespace AgentServer
         public bool checkManagedAgentServer(ManagedAgentServer server)
         {
             VerifyAccessPoint(METHOD_CODE_CHECK, server);
-            ProxySetting proxy = store.Locked(() => new ProxySetting(store.ManagedAgentProxy));
-
-            string host;
-            int port;
-            if (server.IsUseProxy && proxy.Use_Proxy && int.TryParse(proxy.Port, out port))
-            {
-                host = proxy.Server;
-            }
-            else
-            {
-                ParseAccessPoint(server.ServerAccessPoint, out host, out port);
-            }
-
-            if (!CanConnect(host, port))
+            if (!store.IsReachable(server))
             {
                 throw StandInFault.Create(METHOD_CODE_CHECK, "02",
                     string.Format("管理対象のエージェントサーバー({0})に接続できませんでした。アクセスポイントとエージェントサーバーの起動を確認してください。", server.ServerAccessPoint));
@@ -189,8 +189,8 @@ namespace AgentServer
 
         public void tryConnection(string MAServerId)
         {
-            // スタンドインが持っているサーバーなので、接続し直せば接続済みになる
-            store.WithServer(MAServerId, METHOD_CODE_TRY_CONNECTION, data => data.Status = ManagedAgentServerStatus.Connected);
+            // アクセスポイントが応答すれば接続済み、しなければ切断のまま
+            store.CheckConnection(MAServerId, METHOD_CODE_TRY_CONNECTION);
         }
 
         public Task tryConnectionAsync(string MAServerId)
@@ -302,48 +302,10 @@ namespace AgentServer
         {
             string host;
             int port;
-            if (server == null || !ParseAccessPoint(server.ServerAccessPoint, out host, out port))
+            if (server == null || !StandInStore.ParseAccessPoint(server.ServerAccessPoint, out host, out port))
             {
                 throw StandInFault.Create(methodCode, "01",
                     string.Format("アクセスポイント({0})は「ホスト:ポート」の形で指定してください。", server != null ? server.ServerAccessPoint : ""));
-            }
-        }
-
-        private static bool ParseAccessPoint(string accessPoint, out string host, out int port)
-        {
-            host = null;
-            port = 0;
-            if (string.IsNullOrEmpty(accessPoint))
-            {
-                return false;
-            }
-            int separator = accessPoint.LastIndexOf(':');
-            if (separator <= 0)
-            {
-                return false;
-            }
-            host = accessPoint.Substring(0, separator);
-            return int.TryParse(accessPoint.Substring(separator + 1), out port) && 0 < port && port <= 65535;
-        }
-
-        private static bool CanConnect(string host, int port)
-        {
-            using (TcpClient client = new TcpClient())
-            {
-                try
-                {
-                    IAsyncResult connecting = client.BeginConnect(host, port, null, null);
-                    if (!connecting.AsyncWaitHandle.WaitOne(CONNECTION_TEST_TIMEOUT))
-                    {
-                        return false;
-                    }
-                    client.EndConnect(connecting);
-                    return client.Connected;
-                }
-                catch (SocketException)
-                {
-                    return false;
-                }
             }
         }
     }

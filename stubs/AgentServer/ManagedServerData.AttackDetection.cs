@@ -103,14 +103,14 @@ namespace AgentServer
                 // 種類ごとのアクセス日時(昇順)
                 DateTime[][] times = Enumerable.Range(0, 3).Select(kind => records.Where(record => IsAccessKind(record, kind)).Select(record => record.time_created).ToArray()).ToArray();
 
-                // 件数が0でない可能性があるジョブ(どれかの記録がその時間内に入る)
+                // 件数が0でない可能性があるジョブ(どれかの記録がその時間内に入る。最新のジョブより後はまだ動いていない)
                 SortedSet<long> jobs = new SortedSet<long>();
                 for (int kind = 0; kind < 3; kind++)
                 {
                     if (kinds[kind][1] <= 0) continue;
                     foreach (DateTime time in times[kind])
                     {
-                        for (long job = JobAtOrAfter(origin, interval, time); JobTime(origin, interval, job) < time.AddMinutes(kinds[kind][0]); job++)
+                        for (long job = JobAtOrAfter(origin, interval, time); JobTime(origin, interval, job) < time.AddMinutes(kinds[kind][0]) && job <= latestJob; job++)
                         {
                             jobs.Add(job);
                         }

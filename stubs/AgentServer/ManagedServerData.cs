@@ -16,7 +16,7 @@ namespace AgentServer
         /// <summary>ID、名前、アクセスポイント、プロキシ使用、アカウント</summary>
         public ManagedAgentServer Server { get; private set; }
 
-        /// <summary>報告する接続状態</summary>
+        /// <summary>報告する接続状態(StandInStore.CheckConnectionで決まるまでは接続中)</summary>
         public ManagedAgentServerStatus Status { get; set; }
 
         /// <summary>報告するバージョン</summary>
@@ -47,7 +47,7 @@ namespace AgentServer
         {
             Server = server;
             Version = version;
-            Status = ManagedAgentServerStatus.Connected;
+            Status = ManagedAgentServerStatus.DuringConection;
             AuditRecords = auditRecords;
             Tables = tables;
             Setting = MakeDefaultSetting(server.ServerID);
@@ -139,7 +139,7 @@ namespace AgentServer
         }
 
         /// <summary>
-        /// 起動時のサービス設定(テーブルの切り替えは日曜日、DBの保存期間は12週)
+        /// 起動時のサービス設定(テーブルの切り替えは日曜日、DBの保存期間は12週、SMTPのポートは25)
         /// </summary>
         private static ServiceSetting MakeDefaultSetting(string serverID)
         {
@@ -154,7 +154,7 @@ namespace AgentServer
             setting.Basic.Tmp_Dir = Directory.CreateDirectory(Path.Combine(dataFolder, "Tmp")).FullName;
             setting.Basic.Arc_Dir = Directory.CreateDirectory(Path.Combine(dataFolder, "Archive")).FullName;
             setting.Domain = new DomainSetting();
-            setting.Mail = new MailSetting();
+            setting.Mail = new MailSetting { port = 25 };
             setting.ReportMail = new ReportMailSetting();
             setting.LicenseProxy = new ProxySetting();
             setting.AccessMonitoringNotifing = new AccessMonitoringNotifingSetting();

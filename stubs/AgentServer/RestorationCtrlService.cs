@@ -10,8 +10,6 @@ namespace AgentServer
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     public partial class RestorationCtrlService : RestorationCtrl
     {
-        private const string METHOD_CODE_NOT_IMPLEMENTED = "RS00";
-
         private readonly StandInStore store;
 
         public RestorationCtrlService(StandInStore store)

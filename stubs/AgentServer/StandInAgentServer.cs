@@ -150,6 +150,11 @@ namespace AgentServer
             responder.Name = "StandInAgentServer 404";
             responder.Start();
 
+            // 管理対象サーバーは、待ち受けを始めてから(スタンドイン自身を指すものもあるので)接続を確かめる
+            foreach (string serverID in Store.Locked(() => Store.Servers.Select(data => data.Server.ServerID).ToList()))
+            {
+                Store.CheckConnection(serverID, "MA08");
+            }
             IsRunning = true;
         }
 

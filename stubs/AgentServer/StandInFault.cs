@@ -10,9 +10,6 @@ namespace AgentServer
     /// </summary>
     public static class StandInFault
     {
-        /// <summary>スタンドインで未実装の操作のコード</summary>
-        public static readonly string CODE_NOT_IMPLEMENTED = "99";
-
         /// <summary>指定の管理対象サーバーがない場合のコード(ビューワーが調べるコードと重ならない値)</summary>
         public static readonly string CODE_SERVER_NOT_FOUND = "90";
 
@@ -38,17 +35,6 @@ namespace AgentServer
             errorInfo.Code = code;
             errorInfo.Message = message;
             return new FaultException<Layout.AgentPrmClient.ErrorInfo>(errorInfo, new FaultReason(message));
-        }
-
-        /// <summary>
-        /// スタンドインでまだ実装していない操作のエラー
-        /// </summary>
-        /// <param name="methodCode">サービスの略号(SS、SAなど)に"00"を付けたもの</param>
-        /// <param name="operationName">操作名</param>
-        public static FaultException<Layout.AgentClient.ErrorInfo> NotImplemented(string methodCode, string operationName)
-        {
-            return Create(methodCode, CODE_NOT_IMPLEMENTED,
-                string.Format("この操作はスタンドインのエージェントサーバーでは未実装です。({0})", operationName));
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
+using Layout.AgentClient;
 
 namespace AgentServer
 {
@@ -46,6 +47,9 @@ namespace AgentServer
         [XmlArray("ManagedServers"), XmlArrayItem("ManagedServer")]
         public List<ManagedServerSetting> ManagedServers { get; set; } = new List<ManagedServerSetting>();
 
+        /// <summary>管理対象サーバーが起動時(と追加時)に持つ攻撃検知設定。省略時は初期値(getAttackDetectionDefaultSetting)</summary>
+        public AttackDetectionSettingBean AttackDetection { get; set; }
+
         /// <summary>
         /// プログラムと同じフォルダの設定ファイルのパス
         /// </summary>
@@ -59,7 +63,10 @@ namespace AgentServer
         /// </summary>
         public static StandInSettings Load(string path)
         {
-            XmlSerializer serializer = new XmlSerializer(typeof(StandInSettings));
+            // 攻撃検知設定のWCF用の拡張データは設定ファイルに書かない
+            XmlAttributeOverrides overrides = new XmlAttributeOverrides();
+            overrides.Add(typeof(AttackDetectionSettingBean), "ExtensionData", new XmlAttributes { XmlIgnore = true });
+            XmlSerializer serializer = new XmlSerializer(typeof(StandInSettings), overrides);
             using (FileStream stream = File.OpenRead(path))
             {
                 return (StandInSettings)serializer.Deserialize(stream);

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Sockets;
 using Layout.AgentClient;
 
 namespace AgentServer
@@ -13,6 +14,9 @@ namespace AgentServer
     /// </summary>
     public partial class StandInStore
     {
+        /// <summary>接続テストで待つ時間</summary>
+        private static readonly TimeSpan CONNECTION_TEST_TIMEOUT = new TimeSpan(0, 0, 3);
+
         private readonly object sync = new object();
 
         private readonly List<ManagedServerData> servers = new List<ManagedServerData>();
@@ -145,8 +149,81 @@ namespace AgentServer
                     now, Settings.AuditDays, Settings.AuditRecordsPerDay);
                 List<EventLogTable> tables = AuditRecordMaker.MakeTables(records, now);
                 ManagedServerData data = new ManagedServerData(copy, version, records, tables);
+                if (Settings.AttackDetection != null)
+                {
+                    data.AttackDetectionSetting = Settings.AttackDetection.copyObj();
+                }
                 servers.Add(data);
                 return data;
+            }
+        }
+
+        /// <summary>
+        /// 管理対象サーバーのアクセスポイント(プロキシを使うサーバーでプロキシがあればプロキシ)がTCPで応答するか(ロックの外で呼ぶ)
+        /// </summary>
+        public bool IsReachable(ManagedAgentServer server)
+        {
+            ProxySetting proxy = Locked(() => new ProxySetting(ManagedAgentProxy));
+            string host;
+            int port;
+            if (server.IsUseProxy && proxy.Use_Proxy && int.TryParse(proxy.Port, out port))
+            {
+                host = proxy.Server;
+            }
+            else if (!ParseAccessPoint(server.ServerAccessPoint, out host, out port))
+            {
+                return false;
+            }
+            return CanConnect(host, port);
+        }
+
+        /// <summary>
+        /// 管理対象サーバーの接続状態を決め直す: アクセスポイントが応答すれば接続済み、しなければ切断(ロックの外で呼ぶ)
+        /// </summary>
+        public void CheckConnection(string serverID, string methodCode)
+        {
+            bool isReachable = IsReachable(WithServer(serverID, methodCode, data => data.CopyServer()));
+            WithServer(serverID, methodCode, data => data.Status = isReachable ? ManagedAgentServerStatus.Connected : ManagedAgentServerStatus.Disconnection);
+        }
+
+        /// <summary>
+        /// "ホスト:ポート"の形のアクセスポイントを分ける
+        /// </summary>
+        public static bool ParseAccessPoint(string accessPoint, out string host, out int port)
+        {
+            host = null;
+            port = 0;
+            if (string.IsNullOrEmpty(accessPoint))
+            {
+                return false;
+            }
+            int separator = accessPoint.LastIndexOf(':');
+            if (separator <= 0)
+            {
+                return false;
+            }
+            host = accessPoint.Substring(0, separator);
+            return int.TryParse(accessPoint.Substring(separator + 1), out port) && 0 < port && port <= 65535;
+        }
+
+        private static bool CanConnect(string host, int port)
+        {
+            using (TcpClient client = new TcpClient())
+            {
+                try
+                {
+                    IAsyncResult connecting = client.BeginConnect(host, port, null, null);
+                    if (!connecting.AsyncWaitHandle.WaitOne(CONNECTION_TEST_TIMEOUT))
+                    {
+                        return false;
+                    }
+                    client.EndConnect(connecting);
+                    return client.Connected;
+                }
+                catch (SocketException)
+                {
+                    return false;
+                }
             }
         }
 

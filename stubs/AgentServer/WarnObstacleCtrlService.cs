@@ -10,8 +10,6 @@ namespace AgentServer
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     public partial class WarnObstacleCtrlService : WarnObstacleCtrl
     {
-        private const string METHOD_CODE_NOT_IMPLEMENTED = "WO00";
-
         private readonly StandInStore store;
 
         public WarnObstacleCtrlService(StandInStore store)

@@ -67,7 +67,7 @@ namespace Layout.Tests
             Assert.False(client.isInExpirationDate(StandInFixture.SERVER_1));
             Assert.True(client.isNextConfirmationDateOver(StandInFixture.SERVER_1));
             Assert.False(client.reloadLicense(StandInFixture.SERVER_1));
-            Assert.False(client.checkLicenseServerAccess(StandInFixture.SERVER_1, new ProxySetting()));
+            AssertFault("LS10", REFUSED, () => client.checkLicenseServerAccess(StandInFixture.SERVER_1, new ProxySetting()));
         }
 
         [Fact]

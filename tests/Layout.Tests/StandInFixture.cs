@@ -28,11 +28,14 @@ namespace Layout.Tests
 
         public StandInFixture()
         {
-            StandInSettings settings = new StandInSettings { Address = "127.0.0.1", Port = 0 };
+            // the managed servers point at the stand-in itself, so that they are connected
+            int port = StandInAgentServer.FindFreePort("127.0.0.1");
+            string accessPoint = "127.0.0.1:" + port;
+            StandInSettings settings = new StandInSettings { Address = "127.0.0.1", Port = port };
             settings.Accounts.Add(new AccountSetting { Name = ACCOUNT, Password = PASSWORD });
             settings.Domain = new DomainAccountSetting { Name = DOMAIN, UserName = DOMAIN_USER, Password = DOMAIN_PASSWORD };
-            settings.ManagedServers.Add(new ManagedServerSetting { Id = SERVER_1, Name = "FileServer01", AccessPoint = "127.0.0.1:1", UserName = "Administrator", Password = "fs01-pass" });
-            settings.ManagedServers.Add(new ManagedServerSetting { Id = SERVER_2, Name = "FileServer02", AccessPoint = "127.0.0.1:1", UserName = "Administrator", Password = "fs02-pass" });
+            settings.ManagedServers.Add(new ManagedServerSetting { Id = SERVER_1, Name = "FileServer01", AccessPoint = accessPoint, UserName = "Administrator", Password = "fs01-pass" });
+            settings.ManagedServers.Add(new ManagedServerSetting { Id = SERVER_2, Name = "FileServer02", AccessPoint = accessPoint, UserName = "Administrator", Password = "fs02-pass" });
             Server = new StandInAgentServer(settings);
             Server.Start();
             WarmUp();

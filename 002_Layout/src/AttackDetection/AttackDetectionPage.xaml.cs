@@ -358,8 +358,17 @@ namespace Layout.AttackDetection
                 //エージェントサービス情報取得
                 ManagedAgentServerInfo serverInfo = TargetMainOperationWindow.GetSelectedAgentServerInfo();
 
-                //ライセンス確認
-                if (!CheckLicense()) return;
+                //ライセンス情報取得
+                LicenseSettingCtrlClient licenseSettingCtrlCli = AgentClientManager.getInstance().GetLicenseSettingCtrlClient();
+                // The license is asked of the server on every call; the local lapse and expiry
+                // flags used by CheckLicense are not consulted here.
+                LicenseInfo licenseInfo = licenseSettingCtrlCli.getRegisteredLicenseInfo(serverInfo.ServerID);
+                if (!licenseInfo.access_monitoring)
+                {
+                    // 稼働監視機能が使用出来ない。
+                    WindowUtility.ShowCautionMessageBox("注意", CautionMessages.MakeAboutCanNotAttackDetectionLicense());
+                    return;
+                }
 
                 //通信処理
                 AttackDetectionCtrlClient cli = AgentClientManager.getInstance().GetAttackDetectionCtrlClient();

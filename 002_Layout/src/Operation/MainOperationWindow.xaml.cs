@@ -112,13 +112,13 @@ namespace Layout.Operation
             SearchableRangeInfo searchableRange = GetSearchableRange();
             if (searchableRange != null)
             {
-                UserSearchContents = new UserSearchPage(this, searchableRange.SearchableStartDate, searchableRange.SearchableEndDate);
+                UserSearchContents = new UserSearchPage(this, searchableRange.SearchableStartDate, searchableRange.SearchableEndDate, accessMachine);
                 ContentsSearchContents = new ContentsSearchPage(this, searchableRange.SearchableStartDate, searchableRange.SearchableEndDate, accessMachine);
                 AdvancedSearchContents = new AdvancedSearchPage(this, searchableRange.SearchableStartDate, searchableRange.SearchableEndDate, accessMachine);
             }
             else
             {
-                UserSearchContents = new UserSearchPage(this);
+                UserSearchContents = new UserSearchPage(this, accessMachine);
                 ContentsSearchContents = new ContentsSearchPage(this, accessMachine);
                 AdvancedSearchContents = new AdvancedSearchPage(this, accessMachine);
             }
@@ -245,14 +245,14 @@ namespace Layout.Operation
         public SearchableRangeInfo GetSearchableRange()
         {
             ManagedAgentServerInfo selected = GetSelectedAgentServerInfo();
-            if (selected == null || !selected.SearchableStartDate.HasValue || !selected.LatestEndDate.HasValue)
+            if (selected == null || !selected.SearchableStartDate.HasValue || !selected.SearchableEndDate.HasValue)
             {
                 return null;
             }
             return new SearchableRangeInfo
             {
                 SearchableStartDate = selected.SearchableStartDate.Value,
-                SearchableEndDate = selected.LatestEndDate.Value
+                SearchableEndDate = selected.SearchableEndDate.Value
             };
         }
 
@@ -732,8 +732,7 @@ namespace Layout.Operation
             RunWithErrorHandling("管理対象サーバー編集 画面 呼び出し中", () =>
             {
                 ManagedServerEditWindow window = new ManagedServerEditWindow(Model.LicenseType);
-                window.Owner = this;
-                window.ShowDialog();
+                WindowUtility.ShowSubWindow(this, window);
                 if (!IsLoggedOut)
                 {
                     ReloadAgentServerInfoList();
@@ -746,8 +745,7 @@ namespace Layout.Operation
             RunWithErrorHandling("ライセンス登録 画面 呼び出し中", () =>
             {
                 LicenseRegisterWindow window = new LicenseRegisterWindow(Model.AgentServerID);
-                window.Owner = this;
-                window.ShowDialog();
+                WindowUtility.ShowSubWindow(this, window);
                 if (!IsLoggedOut)
                 {
                     UpdateContents();

@@ -14,12 +14,14 @@ namespace Layout.Operation
 
         /// <summary>被害を調べるページ(ユーザー検索) を初期化します。</summary>
         /// <param name="targetMainOperationWindow">操作対象となるメイン操作ウィンド</param>
-        public UserSearchPage(MainOperationWindow targetMainOperationWindow)
+        /// <param name="accessMachine">アクセス先マシン情報</param>
+        public UserSearchPage(MainOperationWindow targetMainOperationWindow, string accessMachine)
             : base(targetMainOperationWindow)
         {
             this.InitializeComponent();
 
             this.InitAuditLogSearchConditionsOfSummarySearchPage();
+            this.SetAccessMachine(accessMachine);
             this.InitSearchButton();
         }
 
@@ -27,9 +29,10 @@ namespace Layout.Operation
         /// <param name="targetMainOperationWindow">操作対象となるメイン操画ウィンド</param>
         /// <param name="startDate">検索する期間の開始日</param>
         /// <param name="endDate">検索する期間の終了日</param>
+        /// <param name="accessMachine">アクセス先マシン情報</param>
         public UserSearchPage(
-            MainOperationWindow targetMainOperationWindow, DateTime startDate, DateTime endDate)
-            : this(targetMainOperationWindow)
+            MainOperationWindow targetMainOperationWindow, DateTime startDate, DateTime endDate, string accessMachine)
+            : this(targetMainOperationWindow, accessMachine)
         {
             // The chained constructor has already initialized the search conditions, so this
             // period overrides that initial period.

@@ -159,12 +159,9 @@ namespace Layout.Setup
 
             if (VerifyLicenseProxySetting(proxySetting))
             {
-                // 接続できなかった場合は成功を表示しない
-                Judges = AgentClientManager.getInstance().GetLicenseSettingCtrlClient().checkLicenseServerAccess(this.ServerID, proxySetting);
-                if (!Judges)
-                {
-                    CautionMessages.MakeCautionMessage("ライセンスサーバーに接続できませんでした。\n");
-                }
+                AgentClientManager.getInstance().GetLicenseSettingCtrlClient().checkLicenseServerAccess(this.ServerID, proxySetting);
+                // Reached only if checkLicenseServerAccess returns without throwing.
+                Judges = true;
             }
 
             return Judges;
