@@ -69,7 +69,7 @@ namespace Layout.AgentClient
             set
             {
                 this.isNewServer = value;
-                this.RaisePropertyChanged("IsNewServer");
+                this.RaisePropertyChanged("IsNewIpAddress");
             }
         }
 
