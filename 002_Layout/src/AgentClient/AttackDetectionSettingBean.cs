@@ -58,6 +58,11 @@ namespace Layout.AgentClient
                      (write_count == bean.write_count) &&
                      (delete_minute == bean.delete_minute) &&
                      (delete_count == bean.delete_count) &&
+                     (effective == bean.effective) &&
+                     (trans_kind_event == bean.trans_kind_event) &&
+                     (trans_kind_administrator == bean.trans_kind_administrator) &&
+                     (trans_kind_specified_mail == bean.trans_kind_specified_mail) &&
+                     string.Equals(mail_addrs, bean.mail_addrs) &&
                      (auto_blocking == bean.auto_blocking);
             return r;
         }
