@@ -140,7 +140,8 @@ namespace Layout.AgentClient
 			Logout();
 
 			// Clients are closed and cleared only while Opened; a Created, Faulted or Closed
-			// client keeps its field, and the Get method returns that same instance again.
+			// client keeps its field. The Get method replaces a Faulted one and returns the others
+			// again.
 			if (ManagedAgentServerCtrl != null && ManagedAgentServerCtrl.State == CommunicationState.Opened)
 			{
 				ManagedAgentServerCtrl.Close();
@@ -317,7 +318,7 @@ namespace Layout.AgentClient
 
 		public LoginCtrlClient GetLoginCtrlClient()
 		{
-			if (LoginCtrl == null)
+			if (LoginCtrl == null || LoginCtrl.State == CommunicationState.Faulted)
 			{
 				LoginCtrl = CreateLoginCtrlClient();
 			}
@@ -336,7 +337,7 @@ namespace Layout.AgentClient
 
 		public ManagedAgentServerCtrlClient GetManagedAgentServerCtrlClient()
 		{
-			if (ManagedAgentServerCtrl == null)
+			if (ManagedAgentServerCtrl == null || ManagedAgentServerCtrl.State == CommunicationState.Faulted)
 			{
 				ManagedAgentServerCtrl = CreateManagedAgentServerCtrlClient();
 			}
@@ -380,7 +381,7 @@ namespace Layout.AgentClient
 
 		public SystemSettingCtrlClient GetSystemSettingCtrlClient()
 		{
-            if (SystemSettincCtrl == null)
+            if (SystemSettincCtrl == null || SystemSettincCtrl.State == CommunicationState.Faulted)
 			{
                 SystemSettincCtrl = CreateSystemSettingCtrlClient();
 			}
@@ -399,7 +400,7 @@ namespace Layout.AgentClient
 
 		public AccessMonitoringCtrlClient GetAccessMonitoringCtrlClient()
 		{
-			if (AccessMonitoringCtrl == null)
+			if (AccessMonitoringCtrl == null || AccessMonitoringCtrl.State == CommunicationState.Faulted)
 			{
 				AccessMonitoringCtrl = CreateAccessMonitoringCtrlClient();
 			}
@@ -418,7 +419,7 @@ namespace Layout.AgentClient
 
 		public AttackDetectionCtrlClient GetAttackDetectionCtrlClient()
 		{
-			if (AttackDetectionCtrl == null)
+			if (AttackDetectionCtrl == null || AttackDetectionCtrl.State == CommunicationState.Faulted)
 			{
 				AttackDetectionCtrl = CreateAttackDetectionCtrlClient();
 			}
@@ -437,7 +438,7 @@ namespace Layout.AgentClient
 
 		public WarnObstacleCtrlClient GetWarnObstacleCtrlClient()
 		{
-			if (WarnObstacleCtrl == null)
+			if (WarnObstacleCtrl == null || WarnObstacleCtrl.State == CommunicationState.Faulted)
 			{
 				WarnObstacleCtrl = CreateWarnObstacleCtrlClient();
 			}
@@ -456,7 +457,7 @@ namespace Layout.AgentClient
 
 		public LicenseSettingCtrlClient GetLicenseSettingCtrlClient()
 		{
-			if (LicenseSettingCtrl == null)
+			if (LicenseSettingCtrl == null || LicenseSettingCtrl.State == CommunicationState.Faulted)
 			{
 				LicenseSettingCtrl = CreateLicenseSettingCtrlClient();
 			}
@@ -475,7 +476,7 @@ namespace Layout.AgentClient
 
         public RestorationCtrlClient GetRestorationCtrlClient()
         {
-            if (RestorationCtrl == null)
+            if (RestorationCtrl == null || RestorationCtrl.State == CommunicationState.Faulted)
             {
                 RestorationCtrl = CreateRestorationCtrlClient();
             }
