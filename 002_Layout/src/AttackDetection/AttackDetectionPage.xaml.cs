@@ -88,9 +88,9 @@ namespace Layout.AttackDetection
                 }
                 catch(Exception)
                 {
-                    // Any fetch failure becomes an empty page with a total of 0, so the pagination
-                    // sees no exception from this delegate.
-                    return Tuple.Create(Enumerable.Empty<AttackDetectionBean>().ToArray(), 0);
+                    // Any fetch failure is passed on, so the pagination reports it through the
+                    // error callback.
+                    throw;
                 }
             },
             () =>
@@ -127,8 +127,8 @@ namespace Layout.AttackDetection
                 }
                 catch(Exception)
                 {
-                    // As in SetOccurring, a failure becomes an empty page with a total of 0.
-                    return Tuple.Create(Enumerable.Empty<AttackDetectionBean>().ToArray(), 0);
+                    // As in SetOccurring, a failure is passed on to the error callback.
+                    throw;
                 }
             },
             () =>
