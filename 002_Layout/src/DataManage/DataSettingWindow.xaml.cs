@@ -699,7 +699,8 @@ namespace Layout.DataManage
             DataSettingWindowModel model = (DataSettingWindowModel)DataContext;
 
             //メンテナンス・ジョブ・データ保持期間
-            if (Int32.Parse(model.DBDataRetentionPeriod) != serviceSetting.Basic.Table_Maintenance_W)
+            int dbDataRetentionPeriod;
+            if (!Int32.TryParse(model.DBDataRetentionPeriod, out dbDataRetentionPeriod) || dbDataRetentionPeriod != serviceSetting.Basic.Table_Maintenance_W)
             {
                 return true;
             }
@@ -761,13 +762,13 @@ namespace Layout.DataManage
                 //ネットワークストレージ利用パスワード
                 if (model.DataSetting.Basic.Arc_Dir_NasPassword != null)
                 {
-                    if (serviceSetting.Basic.Arc_Dir_NasPassword == null)
+                    if (serviceSetting.Basic.Arc_Dir_NasPassword == null && model.DataSetting.Basic.Arc_Dir_NasPassword.Length != 0)
                     {
                         return true;
                     }
                     else
                     {
-                        if (!model.DataSetting.Basic.Arc_Dir_NasPassword.Equals(serviceSetting.Basic.Arc_Dir_NasPassword))
+                        if (!model.DataSetting.Basic.Arc_Dir_NasPassword.Equals(serviceSetting.Basic.Arc_Dir_NasPassword ?? ""))
                         {
                             return true;
                         }
@@ -840,13 +841,13 @@ namespace Layout.DataManage
                 //ネットワークストレージ利用パスワード
                 if (model.DataSetting.Basic.CSVOutputNasPassword != null)
                 {
-                    if (serviceSetting.Basic.CSVOutputNasPassword == null)
+                    if (serviceSetting.Basic.CSVOutputNasPassword == null && model.DataSetting.Basic.CSVOutputNasPassword.Length != 0)
                     {
                         return true;
                     }
                     else
                     {
-                        if (!model.DataSetting.Basic.CSVOutputNasPassword.Equals(serviceSetting.Basic.CSVOutputNasPassword))
+                        if (!model.DataSetting.Basic.CSVOutputNasPassword.Equals(serviceSetting.Basic.CSVOutputNasPassword ?? ""))
                         {
                             return true;
                         }
