@@ -564,7 +564,10 @@ namespace Layout.Operation
                         {
                             // On failure the same null placeholders are set, so the failed server
                             // is later counted as completed, not waited on forever.
-                            this.SearchingAgentServerIDList.Add(selectedAgentServerInfo.AdjustServerID);
+                            if (this.SearchingAgentServerIDList.Contains(selectedAgentServerInfo.AdjustServerID).Equals(false))
+                            {
+                                this.SearchingAgentServerIDList.Add(selectedAgentServerInfo.AdjustServerID);
+                            }
                             this.AsyncAuditLogDispDictionary.Remove(selectedAgentServerInfo.AdjustServerID);
                             this.AsyncAuditLogDispDictionary.Add(selectedAgentServerInfo.AdjustServerID, null);
                             this.AsyncAuditLogTotalNumberDispDictionary.Remove(selectedAgentServerInfo.AdjustServerID);
