@@ -100,6 +100,7 @@ namespace Layout.Tests
 
             Assert.IsType<InvalidOperationException>(failure);
             Assert.Equal(0, list.CurrentPage);
+            Assert.False(list.IsSearching);
         }
     }
 

@@ -101,6 +101,7 @@ namespace Layout.Operation
             }
             catch (Exception e)
             {
+                IsSearching = false;
                 FailureCallback(e);
             }
         }
