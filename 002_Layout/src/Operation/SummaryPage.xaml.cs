@@ -430,8 +430,8 @@ namespace Layout.Operation {
                 searchConditions.time_created_start_second = "0";
                 searchConditions.time_created_start_millisecond = "0";
                 searchConditions.time_created_end_date = specifiedDate.ToString();
-                searchConditions.time_created_end_hour = "24";
-                searchConditions.time_created_end_minute = "00";
+                searchConditions.time_created_end_hour = "23";
+                searchConditions.time_created_end_minute = "59";
                 searchConditions.time_created_end_second = "59";
                 searchConditions.time_created_end_millisecond = "999";
 
