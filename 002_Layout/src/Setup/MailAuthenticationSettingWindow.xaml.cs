@@ -155,6 +155,11 @@ namespace Layout.Setup
                 {
                     this.Password = mailAuthenticationSettingWindowModel.Password;
                 }
+                if (!mailAuthenticationSettingWindowModel.IsUseUserInfo)
+                {
+                    this.UserName = "";
+                    this.Password = "";
+                }
                 this.Close();
             }
             catch (Exception e)
