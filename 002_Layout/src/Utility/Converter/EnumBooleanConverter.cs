@@ -34,8 +34,8 @@ namespace Layout.Utility.Converter
         }
 
         /// <summary>
-        /// This returns the parameter's enum value whatever value is, so unchecking a control also
-        /// writes that member back.
+        /// This returns the parameter's enum value unless value is false, so unchecking a control
+        /// writes nothing back.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -43,6 +43,11 @@ namespace Layout.Utility.Converter
             if (parameterString == null)
             {
                 return System.Windows.DependencyProperty.UnsetValue;
+            }
+
+            if (value is bool && (bool)value == false)
+            {
+                return Binding.DoNothing;
             }
 
             // targetType must be the enum type of the source property, or Enum.Parse throws.
