@@ -59,16 +59,16 @@ namespace Layout.AgentClient
         /// <summary>
         /// 新規に監査対象とすることが決定している、サーバにアタック検知除外するかどうか入力しようとする場合に表示する入力欄。
         /// </summary>
-        private bool isNewServer = false;
+        private bool isNewIpAddress = false;
         /// <summary>
         /// 新規にアタック検知例外IPとして追加するものかどうか
         /// </summary>
         public bool IsNewIpAddress
         {
-            get { return this.isNewServer; }
+            get { return this.isNewIpAddress; }
             set
             {
-                this.isNewServer = value;
+                this.isNewIpAddress = value;
                 this.RaisePropertyChanged("IsNewIpAddress");
             }
         }
