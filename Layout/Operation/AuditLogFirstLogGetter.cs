@@ -22,8 +22,7 @@ namespace Layout.Operation
             // łring݊Ă悤Ɂᄋ񂾌hɂoΖɁbtɂȂất͂߂WS𔲂Ă܂܂̔AhXԂ
             this.AquwiredAuditLog = useAuditLog.First();
             // ܂܂l^[
-            long result = useAuditLog.First().ID;
-            return result;
+            return useAuditLog.First().ID;
         }
     }
 }

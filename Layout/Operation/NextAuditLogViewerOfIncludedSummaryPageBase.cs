@@ -68,8 +68,7 @@ namespace Layout.Operation
 
         protected override List<AuditLog> GetAuditLogInMiddleOfSummarize(List<List<AuditLog>> addedSummaryAuditLogList)
         {
-            List<AuditLog> result = addedSummaryAuditLogList.LastOrDefault();
-            return result;
+            return addedSummaryAuditLogList.LastOrDefault();
         }
 
         protected override void AddSummaryAuditLogList(List<AuditLog> addedSummaryAuditLogList, SummarizedAuditLogInfo summarizedAuditLogInfo)
