@@ -36,15 +36,15 @@ namespace Layout.Operation {
             this.Password = password;
             // PasswordBox.Password cannot be bound, so both the model and the box are seeded with
             // the starting password.
-            this.SetMailAuthenticationSettingWindowModel(userName, password);
+            this.SetAgentServerAuthenticationSettingWindowModel(userName, password);
         }
         
         /// <summary>
-        /// メール認証設定領域用Model設定
+        /// エージェントサーバー認証設定領域用Model設定
         /// </summary>
         /// <param name="userName">ユーザー名</param>
         /// <param name="password">パスワード</param>
-        private void SetMailAuthenticationSettingWindowModel(string userName, string password) {
+        private void SetAgentServerAuthenticationSettingWindowModel(string userName, string password) {
             // The cast requires DataContext to still be the model from the XAML; any other object
             // throws InvalidCastException.
             AgentServerAuthenticationSettingWindowModel model = (AgentServerAuthenticationSettingWindowModel) this.DataContext;

@@ -328,7 +328,7 @@ namespace Layout.Operation
 		private void SetPrevSearchResultStatus(CancellationToken cancellationToken, string targetServerID, SearchConditions searchConditions)
 		{
 			// 現在ページの前のページ方向の検索可不可の判定
-			PrevAuditLogSearchLogicPicker isPrevSearch = new PrevAuditLogSearchLogicPicker(RelatedView.PrevAuditLogLastLogGetter);
+			PrevAuditLogSearchLogicPicker prevSearchLogicPicker = new PrevAuditLogSearchLogicPicker(RelatedView.PrevAuditLogLastLogGetter);
 
 			// 現在ページ先頭を前ページ判定用情報に設定
 			AuditLogTargetInfo prevPageInfo = new AuditLogTargetInfo(CurrentPageHeadInfo);
@@ -336,7 +336,7 @@ namespace Layout.Operation
 			// This checks whether any record exists before the current page head. If none exists,
 			// going back is banned, unless the page already came from outside the range, in which
 			// case that state is kept.
-			if (IsSearchResult(cancellationToken, targetServerID, searchConditions, prevPageInfo, isPrevSearch) == false)
+			if (IsSearchResult(cancellationToken, targetServerID, searchConditions, prevPageInfo, prevSearchLogicPicker) == false)
 			{
 				// 現在ページの検索結果が結果一覧範囲外から来ているならば、その状態を保つ
 				if (ResultSearchState != ResultSearchStatus.OutsideRangeFromPrev)
@@ -346,7 +346,7 @@ namespace Layout.Operation
 			}
 
 			// 現在ページの次ページ方向の検索可不可の判定
-			NextAuditLogSearchLogicPicker isNextSearch = new NextAuditLogSearchLogicPicker(RelatedView.NextAuditLogFirstLogGetter);
+			NextAuditLogSearchLogicPicker nextSearchLogicPicker = new NextAuditLogSearchLogicPicker(RelatedView.NextAuditLogFirstLogGetter);
 
 			// 現在ページ末尾を次ページ判定用情報に設定
 			AuditLogTargetInfo nextPageInfo = new AuditLogTargetInfo(CurrentPageTailInfo);
@@ -366,7 +366,7 @@ namespace Layout.Operation
 
 			// States combine in order. Normal becomes NextMoveBan, while PrevMoveBan or
 			// OutsideRangeFromPrev becomes PrevAndNextMoveBan. Any other state is left as it is.
-			if (IsSearchResult(cancellationToken, targetServerID, searchConditions, nextPageInfo, isNextSearch) == false)
+			if (IsSearchResult(cancellationToken, targetServerID, searchConditions, nextPageInfo, nextSearchLogicPicker) == false)
 			{
 				if (ResultSearchState == ResultSearchStatus.Normal)
 				{
@@ -532,7 +532,7 @@ namespace Layout.Operation
 		private void SetNextSearchResultStatus(CancellationToken cancellationToken, string targetServerID, SearchConditions searchConditions)
 		{
 			// 現在ページの次ページ方向の検索可不可の判定
-			NextAuditLogSearchLogicPicker isNextSearch = new NextAuditLogSearchLogicPicker(RelatedView.NextAuditLogFirstLogGetter);
+			NextAuditLogSearchLogicPicker nextSearchLogicPicker = new NextAuditLogSearchLogicPicker(RelatedView.NextAuditLogFirstLogGetter);
 
 			// 現在ページ末尾を次ページ判定用情報に設定
 			AuditLogTargetInfo nextPageInfo = new AuditLogTargetInfo(CurrentPageTailInfo);
@@ -540,7 +540,7 @@ namespace Layout.Operation
 			// The next-direction check runs first here. A FirstSearch state must be turned into
 			// FirstSearchAndNextMoveBan before the prev-direction check, which only reacts to
 			// Normal, NextMoveBan or OutsideRangeFromNext.
-			if (IsSearchResult(cancellationToken, targetServerID, searchConditions, nextPageInfo, isNextSearch) == false)
+			if (IsSearchResult(cancellationToken, targetServerID, searchConditions, nextPageInfo, nextSearchLogicPicker) == false)
 			{
 				if (ResultSearchState == ResultSearchStatus.FirstSearch)
 				{
@@ -557,7 +557,7 @@ namespace Layout.Operation
 			}
 
 			// 現在ページの前ページ方向の検索可不可の判定
-			PrevAuditLogSearchLogicPicker isPrevSearch = new PrevAuditLogSearchLogicPicker(RelatedView.PrevAuditLogLastLogGetter);
+			PrevAuditLogSearchLogicPicker prevSearchLogicPicker = new PrevAuditLogSearchLogicPicker(RelatedView.PrevAuditLogLastLogGetter);
 
 			// 現在ページ先頭を前ページ判定用情報に設定
 			AuditLogTargetInfo prevPageInfo = new AuditLogTargetInfo(CurrentPageHeadInfo);
@@ -577,7 +577,7 @@ namespace Layout.Operation
 
 			// After this point FirstSearch and FirstSearchAndNextMoveBan are never turned into a
 			// prev ban. On a first page, the prev direction is not marked here.
-			if (IsSearchResult(cancellationToken, targetServerID, searchConditions, prevPageInfo, isPrevSearch) == false)
+			if (IsSearchResult(cancellationToken, targetServerID, searchConditions, prevPageInfo, prevSearchLogicPicker) == false)
 			{
 				if (ResultSearchState == ResultSearchStatus.Normal)
 				{
@@ -651,13 +651,13 @@ namespace Layout.Operation
 				new NextAuditLogSearchLogicPicker(RelatedView.NextAuditLogViewer));
 
 			// 始めに表示された監査ログ情報を次のページの先頭行として保持
-			AuditLogTargetInfo prevPageTailInfo = searchRangeInfo.StartPointInfo;
+			AuditLogTargetInfo nextPageHeadInfo = searchRangeInfo.StartPointInfo;
 
 			// 最後に取得を行った監査ログ情報を次のページの最終行として保持
 			AuditLogTargetInfo nextPageTailInfo = searchRangeInfo.CurrentPointInfo;
 
 			// 現在ページの結果設定処理を呼び出す。
-			SetNextPageResult(prevPageTailInfo, nextPageTailInfo);
+			SetNextPageResult(nextPageHeadInfo, nextPageTailInfo);
 
 			// 最終検索結果を取得するだけではない場合は、前後に移動できるか否かを判定する
 			if (IsGetLatestResultOnly == false)

@@ -399,12 +399,12 @@ namespace Layout.Operation
                 {
                     //qحz핽މĐ
 
-                    ErrorInfo tmpAe = fe.Detail;
+                    ErrorInfo errorInfo = fe.Detail;
 
                     // Fault "SA01"/"02" marks the table as being restored; it is recorded and
                     // logged and the loop goes on with useAuditLog still null, which moves to the
                     // next table.
-                    if (tmpAe.MethodCode.Equals("SA01") && tmpAe.Code.Equals("02"))
+                    if (errorInfo.MethodCode.Equals("SA01") && errorInfo.Code.Equals("02"))
                     {
                         // [ehꂽTOݒDANEe[uceΏۊO
                         string eventLogTableDataStatus = GetRecordingRangeOfSpecifedEventLogTable(currentPointInfo.EventLogTableNumber, "復元中");
@@ -414,7 +414,7 @@ namespace Layout.Operation
                         VauditUIException exception = ErrorManager.MakeAboutWcfError("検索中", fe);
                         Logger.Warn(ErrorMessages.GetErrorMessage("\n" + exception.ErrorCode, exception.OccurrenceLocation + exception.Message), exception);
                     }
-                    else if (tmpAe.MethodCode.Equals("SA01") && tmpAe.Code.Equals("03"))
+                    else if (errorInfo.MethodCode.Equals("SA01") && errorInfo.Code.Equals("03"))
                     {
                         // [ehꂽTOݒDANEe[uceΏۊO
                         string eventLogTableDataStatus = GetRecordingRangeOfSpecifedEventLogTable(currentPointInfo.EventLogTableNumber, "削除済み");

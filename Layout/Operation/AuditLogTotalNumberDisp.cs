@@ -126,8 +126,8 @@ namespace Layout.Operation
 
             if (isAgentServerDisconnection)
             {
-                MainOperationWindow someMainOpeWin = (MainOperationWindow)ParentWindow;
-                someMainOpeWin.Logout();
+                MainOperationWindow mainOperationWindow = (MainOperationWindow)ParentWindow;
+                mainOperationWindow.Logout();
             }
         }
 

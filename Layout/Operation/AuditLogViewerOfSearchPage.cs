@@ -44,12 +44,12 @@ namespace Layout.Operation
             {
                 // Falls back to 1 when the shown start cannot be parsed.
                 int resultStart = 1;
-                int crtResultEnd;
+                int currentResultStart;
                 // ʒuݐɍ~ۂɏāAON
                 string targetBeforeAdding = this.TargetAgentServerInfo.CurrentResultStart.Replace(",", "");
-                if (int.TryParse(targetBeforeAdding, out crtResultEnd))
+                if (int.TryParse(targetBeforeAdding, out currentResultStart))
                 {
-                    resultStart = crtResultEnd;
+                    resultStart = currentResultStart;
                     // ǉꂽԁB
                     resultStart += this.ContentsMax;
                 }

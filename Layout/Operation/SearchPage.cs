@@ -485,8 +485,7 @@ namespace Layout.Operation
         /// 自動実行中の残り時間更新
         /// </summary>
         protected void UpdateTimeLeftOfRegularRun() {
-            MainOperationWindow mainOperationWindow = this.TargetMainOperationWindow;
-            mainOperationWindow.UpdateTimeLeftOfRegularRun();
+            this.TargetMainOperationWindow.UpdateTimeLeftOfRegularRun();
         }
 
         /// <summary>
@@ -639,8 +638,7 @@ namespace Layout.Operation
         /// 共有ファイルの監査ログを取得するオブジェクトを取得する
         /// </summary>
         protected ShareFileAuditLogGetter GetShareFileAuditLogGetter() {
-            ShareFileAuditLogGetter shareFileAuditLogGetter = new ShareFileAuditLogGetter();
-            return shareFileAuditLogGetter;
+            return new ShareFileAuditLogGetter();
         }
 
         /// <summary>
@@ -714,21 +712,21 @@ namespace Layout.Operation
             AuditLogSearchRelatedPage auditLogSearchRelatedPage = MakeAuditLogSearchRelatedPage(targetAgentServerInfo);
 
             // 現在もしくは古くでの非同期検索から削除（前回のサーバの検索のキャンセルと辞書から削除）
-            AuditLogDisp testAuditLogDisp;
+            AuditLogDisp previousAuditLogDisp;
             // Any earlier search and total-count search for the same AdjustServerID is cancelled
             // first, so a stale result cannot write into this server's fields. Only the display
             // search is replaced in the dictionary below. The total-count entry stays as it is.
             if (this.AsyncAuditLogDispDictionary.ContainsKey(targetAgentServerInfo.AdjustServerID)) {
-                testAuditLogDisp = this.AsyncAuditLogDispDictionary[targetAgentServerInfo.AdjustServerID];
-                if (testAuditLogDisp != null) {
-                    testAuditLogDisp.CancelSearch();
+                previousAuditLogDisp = this.AsyncAuditLogDispDictionary[targetAgentServerInfo.AdjustServerID];
+                if (previousAuditLogDisp != null) {
+                    previousAuditLogDisp.CancelSearch();
                 }
             }
-            AuditLogTotalNumberDisp testAuditLogTotalNumberDisp;
+            AuditLogTotalNumberDisp previousAuditLogTotalNumberDisp;
             if (this.AsyncAuditLogTotalNumberDispDictionary.ContainsKey(targetAgentServerInfo.AdjustServerID)) {
-                testAuditLogTotalNumberDisp = this.AsyncAuditLogTotalNumberDispDictionary[targetAgentServerInfo.AdjustServerID];
-                if (testAuditLogTotalNumberDisp != null) {
-                    testAuditLogTotalNumberDisp.CancelSearch();
+                previousAuditLogTotalNumberDisp = this.AsyncAuditLogTotalNumberDispDictionary[targetAgentServerInfo.AdjustServerID];
+                if (previousAuditLogTotalNumberDisp != null) {
+                    previousAuditLogTotalNumberDisp.CancelSearch();
                 }
             }
 

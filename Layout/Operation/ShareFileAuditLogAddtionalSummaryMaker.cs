@@ -79,13 +79,13 @@ namespace Layout.Operation {
                         var convertedAuditLogList = this.MakeAddSummaryWithAuditLog(addtionalSummaryTargetAuditLogList);
                         // ConvertAll widens the group to List<AuditLog> as the return type
                         // requires; the entries themselves are the same objects.
-                        var convertedAuditLogList2 = convertedAuditLogList.ConvertAll<AuditLog>(targetItem => targetItem);
+                        var convertedAuditLogGroup = convertedAuditLogList.ConvertAll<AuditLog>(targetItem => targetItem);
 
                         // Groups are consecutive runs with the same IP address, user name, GroupID
                         // and target path; the same key split by another run gives two groups.
                         // Index 0 compares the first entry with itself, so an empty group is never
                         // flushed.
-                        returnAuditLogList.Add(convertedAuditLogList2);
+                        returnAuditLogList.Add(convertedAuditLogGroup);
 
                         // 最初の監査ログを初期化し直す
                         firstShareFileAuditLog = shareFileAuditLog;

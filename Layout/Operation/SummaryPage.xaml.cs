@@ -187,20 +187,20 @@ namespace Layout.Operation {
         private void SetDataCountLog(DateTime targetSpecifiedDate, DataCountLog dataCountLog) {
             SummaryPageModel summaryPageModel = (SummaryPageModel)this.DataContext;
             int eventTotalNumber = 0;
-            int sucFailEventNumber = 0;
+            int successfulEventNumber = 0;
             int failEventNumber = 0;
             // With no count log, all three counts show "0" rather than the model's initial "-".
             if (dataCountLog != null) {
                 // Total is success plus failure, e.g. 1200 + 34 = 1234, shown as "1,234" with the
                 // culture's group separator.
                 eventTotalNumber = dataCountLog.count_success + dataCountLog.count_failure;
-                sucFailEventNumber = dataCountLog.count_success;
+                successfulEventNumber = dataCountLog.count_success;
                 failEventNumber = dataCountLog.count_failure;
             }
 
             summaryPageModel.SpecifiedDate = targetSpecifiedDate;
             summaryPageModel.EventTotalNumber = String.Format("{0:#,0}", eventTotalNumber);
-            summaryPageModel.SuccessfulEventNumber = String.Format("{0:#,0}", sucFailEventNumber);
+            summaryPageModel.SuccessfulEventNumber = String.Format("{0:#,0}", successfulEventNumber);
             summaryPageModel.FailedEventNumber = String.Format("{0:#,0}", failEventNumber);
         }
 
@@ -290,8 +290,8 @@ namespace Layout.Operation {
                 // also stored on the model.
                 ManagedAgentServerInfo targetAgentServerInfo = new ManagedAgentServerInfo(selectedAgentServerInfo);
 
-                var searchStartDateTime = DateTime.Now;
-                var searchEndDateTime = searchStartDateTime.AddHours(-2);
+                var searchEndDateTime = DateTime.Now;
+                var searchStartDateTime = searchEndDateTime.AddHours(-2);
 
                 SummaryPageModel summaryPageModel = (SummaryPageModel)this.DataContext;
                 AuditLogSearchConditions searchConditions = summaryPageModel.SearchConditions;
@@ -305,7 +305,7 @@ namespace Layout.Operation {
                 summaryPageModel.TargetAgentServerInfo = targetAgentServerInfo;
 
                 // The period covers the two hours up to now, with the earlier bound passed first.
-                SetSearchPeriod(searchEndDateTime, searchStartDateTime);
+                SetSearchPeriod(searchStartDateTime, searchEndDateTime);
                 SearchAuditLog(SearchConditions.SearchConditionsKind.AuditLog, targetAgentServerInfo);
             }
         }

@@ -156,9 +156,9 @@ namespace Layout.Operation
         /// 取得する監査ログ情報取得クラス</returns>
         protected override AuditLogGetter GetAuditLogGetter()
         {
-            ShareFileAuditLogGetter auditLogGetterOfOnaSearch = this.GetShareFileAuditLogGetter();
+            ShareFileAuditLogGetter auditLogGetterOfUserSearch = this.GetShareFileAuditLogGetter();
 
-            return auditLogGetterOfOnaSearch;
+            return auditLogGetterOfUserSearch;
         }
 
         #endregion

@@ -504,12 +504,12 @@ namespace Layout.Operation
             else
             {
                 //アクセスポイントの正常性確認
-                int port = 1;
+                int portIndex = 1;
                 string[] accessPointList = targetAgentServer.ServerAccessPoint.Split(':');
                 int refPort;
                 // Both half-width and full-width spaces are rejected anywhere in the access point.
                 if (accessPointList.Count() != 2 ||
-                    int.TryParse(accessPointList[port], out refPort) == false ||
+                    int.TryParse(accessPointList[portIndex], out refPort) == false ||
                     targetAgentServer.ServerAccessPoint.IndexOf(" ") != -1 ||
                     targetAgentServer.ServerAccessPoint.IndexOf("　") != -1)
                 {
