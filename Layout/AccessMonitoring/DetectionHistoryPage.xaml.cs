@@ -138,17 +138,13 @@ namespace Layout.AccessMonitoring
         protected override AuditLogViewer MakeAuditLogCSVOutputter()
         {
             // 検知履歴 監査ログCSV出力者* クラスのインスタンスを生成して返します。
-            AuditLogViewer result = new Layout.Operation.ShareFileAuditLogCSVOutputterOfDetectionHistory(); // 検知履歴 共有フォルダ ファイル 監査ログCSV出力者 クラスのインスタンスを生成します。
-
-            return result;
+            return new Layout.Operation.ShareFileAuditLogCSVOutputterOfDetectionHistory(); // 検知履歴 共有フォルダ ファイル 監査ログCSV出力者 クラスのインスタンスを生成します。
         }
 
         protected override AuditLogSearchRelatedPage MakeAuditLogSearchRelatedPage(ManagedAgentServerInfo targetAgentServerInfo)
         {
             // 監査ログ 通常 検索関連ページ クラスのインスタンスを生成して返します。
-            AuditLogSearchRelatedNormalPage auditLogSearchRelatedNormalPage = new AuditLogSearchRelatedNormalPage(TargetMainOperationWindow, this, GetPageContentsMax(), GetSearchTotalResultMax(), targetAgentServerInfo);
-
-            return auditLogSearchRelatedNormalPage;
+            return new AuditLogSearchRelatedNormalPage(TargetMainOperationWindow, this, GetPageContentsMax(), GetSearchTotalResultMax(), targetAgentServerInfo);
         }
 
         protected override string GetSearchID()
@@ -181,9 +177,7 @@ namespace Layout.AccessMonitoring
 
         protected override AuditLogGetter GetAuditLogGetter()
         {
-            AuditLogGetter result = new AccessMonitoringDetectGetter(); // アクセス監視 検知 監査ログ取得者 クラスのインスタンスを生成します。
-
-            return result;
+            return new AccessMonitoringDetectGetter(); // アクセス監視 検知 監査ログ取得者 クラスのインスタンスを生成します。
         }
 
         protected override void SearchAuditLog(SearchConditions.SearchConditionsKind searchCondtionsKind, Layout.AgentClient.ManagedAgentServerInfo targetAgentServerInfo)
