@@ -10,7 +10,6 @@ using System.IO;
 using System.Windows;
 using System.Threading;
 using Layout.Utility;
-using LayoutWindow = System.Windows.Window;
 using Layout.Utility.Message;
 using Layout.AgentClient;
 
@@ -377,7 +376,7 @@ namespace Layout.AttackDetection
                 AttackDetectionSettingWindow window = new AttackDetectionSettingWindow(serverInfo.ServerID);
 
                 //攻撃検知設定画面呼び出し
-                WindowUtility.ShowSubWindow(LayoutWindow.GetWindow(this), window);
+                WindowUtility.ShowSubWindow(Window.GetWindow(this), window);
 
                 //画面更新
                 TargetMainOperationWindow.UpdateContents();
@@ -435,7 +434,7 @@ namespace Layout.AttackDetection
                 AttackDetectionDetailWindow window = new AttackDetectionDetailWindow(data, datas, serverId);
 
                 //画面呼び出し
-                WindowUtility.ShowSubWindow(LayoutWindow.GetWindow(this), window);
+                WindowUtility.ShowSubWindow(Window.GetWindow(this), window);
 
                 //OKを選択したとき
                 if (window.DialogResult == true)

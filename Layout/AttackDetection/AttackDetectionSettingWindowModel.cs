@@ -55,8 +55,7 @@ namespace Layout.AttackDetection
         {
             get
             {
-                // effective true maps to 0 and false to 1.
-                return (Effectively)(AttackDetectionSetting.effective ? 0 : 1);
+                return AttackDetectionSetting.effective ? Effectively.Effective : Effectively.Ineffective;
             }
             set
             {

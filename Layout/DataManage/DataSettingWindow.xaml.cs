@@ -156,8 +156,8 @@ namespace Layout.DataManage
                     break;
             }
 
-            StorageType archui = (StorageType)bs.Arc_Dir_StorageType;
-            switch (archui)
+            StorageType archiveStorageType = (StorageType)bs.Arc_Dir_StorageType;
+            switch (archiveStorageType)
             {
                 case StorageType.Local:
                     ArchiveStorageType.SelectedIndex = ARCHIVE_STORAGE_TYPE_LOCAL;
@@ -186,8 +186,8 @@ namespace Layout.DataManage
                 isUseUserName_Arch = true;
             }
 
-            StorageType csvsui = (StorageType)bs.CSVOutputStorageType;
-            switch (csvsui)
+            StorageType csvOutputStorageType = (StorageType)bs.CSVOutputStorageType;
+            switch (csvOutputStorageType)
             {
                 case StorageType.Local:
                     CSVOutputStorageType.SelectedIndex = ARCHIVE_STORAGE_TYPE_LOCAL;
@@ -289,14 +289,14 @@ namespace Layout.DataManage
             }
 
             // DB保存期間と削除条件の組み合わせ文言チェック
-            if ((dbDataRetentionPeriod == "0") && (dataSettingWindowModel.ArchiveDeleteCondition == 0))
+            if ((dbDataRetentionPeriod == "0") && (dataSettingWindowModel.ArchiveDeleteCondition == (int)ArchiveDeleteCondition.Delete))
             {
                 isSaveable = false;
                 CotionMessageString += CautionMessages.MakeAboutDBNotDeleteArchiveDelete();
             }
 
             // 指定期間削除の保存期間入力チェック
-            if (dataSettingWindowModel.ArchiveDeleteCondition == 1)
+            if (dataSettingWindowModel.ArchiveDeleteCondition == (int)ArchiveDeleteCondition.PeriodDesignation)
             { 
                 // This runs only when the delete condition is 1. Other conditions skip the archive
                 // period checks, and SaveDataSetting then stores 0 and Years.
