@@ -214,14 +214,14 @@ namespace Layout.AttackDetection
 				//操作日時の昇順
 				searchConditions.is_desc_of_time_created = false;
 
-				SearchConditions cndtn = new SearchConditions(SearchConditions.SearchConditionsKind.AuditLog, searchConditions, new AccessMonitoringSearchConditions());
+				SearchConditions conditions = new SearchConditions(SearchConditions.SearchConditionsKind.AuditLog, searchConditions, new AccessMonitoringSearchConditions());
 				
 				//出力クラスを生成
 				AuditLogViewer viewer = new ShareFileAuditLogCSVOutputterOfAdvancedSearch();
 				AuditLogGetter auditLogGetter = new ShareFileAuditLogGetter();
 				string serverId = this.serverId;
 				int[] version = mainOperationWindow.GetSelectedAgentServerVersion();
-				var auditLogCSVOutput = new AuditLogCSVOutput(mainOperationWindow, viewer, csvFilePath, serverId, version, "AttackDetectionLogSearch", 100, auditLogGetter, cndtn);
+				var auditLogCSVOutput = new AuditLogCSVOutput(mainOperationWindow, viewer, csvFilePath, serverId, version, "AttackDetectionLogSearch", 100, auditLogGetter, conditions);
 				auditLogCSVOutput.OutputExecution();
 
 				mainOperationWindow.UpdateTimeLeftOfRegularRun();

@@ -280,13 +280,13 @@ namespace Layout.Connection
         {
             //接続先の分割
             string[] machineAndPort = connectionWindowModel.AccessPoint.Split(':');
-            int machineAndPortIndex = machineAndPort.Count();
+            int machineAndPortCount = machineAndPort.Count();
 
             // The access point must be exactly host:port with no half-width or full-width space.
             // Example: "server01:8443" gives machine "server01" and port "8443". "server01",
             // "a:b:8443" and so any IPv6 literal are rejected. The port only has to parse as an
             // int; its range is not checked here.
-            if(machineAndPortIndex == 2 && machineAndPort[1] != "" && int.TryParse(machineAndPort[1], out int outValue) && connectionWindowModel.AccessPoint.IndexOf(" ") == -1 && connectionWindowModel.AccessPoint.IndexOf("　") == -1)
+            if(machineAndPortCount == 2 && machineAndPort[1] != "" && int.TryParse(machineAndPort[1], out int outValue) && connectionWindowModel.AccessPoint.IndexOf(" ") == -1 && connectionWindowModel.AccessPoint.IndexOf("　") == -1)
             {
                 connectionWindowModel.AccessMachine = machineAndPort[0];
                 connectionWindowModel.AccessPort = machineAndPort[1];
@@ -298,12 +298,12 @@ namespace Layout.Connection
             }
 
             //接続先の指定
-            string serverName = AgentClientManager.HTTPS;
+            string protocol = AgentClientManager.HTTPS;
             string machine = connectionWindowModel.AccessMachine;
             string port = connectionWindowModel.AccessPort;
 
             //サーバー認証付き接続
-            AgentClientManager.ResetConnection(serverName, machine, port, "", connectionWindowModel.AccountName, UserPassword.Password, connectionWindowModel.VAServerProxy);
+            AgentClientManager.ResetConnection(protocol, machine, port, "", connectionWindowModel.AccountName, UserPassword.Password, connectionWindowModel.VAServerProxy);
             
             //接続試行先のMAサーバ管理サーバとの通信を行うためのProxyや通信経路の生成を行います
             ManagedAgentServerCtrlClient managedAgentServerCtrlClient = AgentClientManager.getInstance().GetManagedAgentServerCtrlClient();

@@ -62,9 +62,9 @@ namespace Layout.Connection
                 // Both password copies are cleared, because saving reads whichever box is visible.
                 // With name and password empty, the name and password pairing check in
                 // VerifyVAServerProxySetting passes.
-                VAServerProxySettingWindowModel real = (VAServerProxySettingWindowModel)this.DataContext;
-                real.UserName = "";
-                real.Password = "";
+                VAServerProxySettingWindowModel model = (VAServerProxySettingWindowModel)this.DataContext;
+                model.UserName = "";
+                model.Password = "";
                 this.UserPassword.Password = "";
             }
             catch (Exception exception)
@@ -84,15 +84,15 @@ namespace Layout.Connection
             {
                 // Keeps the model and the PasswordBox holding the same text, whichever of the two
                 // is being shown.
-                VAServerProxySettingWindowModel real = (VAServerProxySettingWindowModel)this.DataContext;
+                VAServerProxySettingWindowModel model = (VAServerProxySettingWindowModel)this.DataContext;
                 if (this.UserPassword.Visibility == Visibility.Visible)
                 {
                     //パスワードを非表示にする→パスワードを表示する
-                    real.Password = this.UserPassword.Password;
+                    model.Password = this.UserPassword.Password;
                 }
                 else
                 {
-                    this.UserPassword.Password = real.Password;
+                    this.UserPassword.Password = model.Password;
                 }
             }
             catch (Exception exception)
@@ -157,15 +157,15 @@ namespace Layout.Connection
         {
             bool result = false;
 
-            VAServerProxySettingWindowModel real = (VAServerProxySettingWindowModel)this.DataContext;
+            VAServerProxySettingWindowModel model = (VAServerProxySettingWindowModel)this.DataContext;
 
             string vaServerProxyUserPass = "";
             ProxySetting vaServerProxy = new ProxySetting();
-            vaServerProxy.Use_Proxy = real.IsUseProxy;
-            vaServerProxy.Server = real.ServerAddress;
-            vaServerProxy.Port = real.ServerPort;
-            vaServerProxy.Use_Account = real.IsUseUserInfo;
-            vaServerProxy.UserName = real.UserName;
+            vaServerProxy.Use_Proxy = model.IsUseProxy;
+            vaServerProxy.Server = model.ServerAddress;
+            vaServerProxy.Port = model.ServerPort;
+            vaServerProxy.Use_Account = model.IsUseUserInfo;
+            vaServerProxy.UserName = model.UserName;
 
             // Reads the password from the box the user sees, because the hidden one may be out of
             // date.
@@ -175,7 +175,7 @@ namespace Layout.Connection
             }
             else
             {
-                vaServerProxyUserPass = real.Password;
+                vaServerProxyUserPass = model.Password;
             }
 
             //検証 及び 保存

@@ -200,14 +200,14 @@ namespace Layout.DataManage
             }
 
             // True when any table needs reindexing or its reindex failed. The value is passed to
-            // the control as existRestoreError.
-            bool existRestoreError = targetEventLogTableList.Any((EventLogTable elt) => 
+            // the control as isRequireReindex.
+            bool isRequireReindex = targetEventLogTableList.Any((EventLogTable elt) => 
                 elt.DataStatus == EventLogTableDataStatus.NecessaryToReindex
                 || elt.DataStatus == EventLogTableDataStatus.ErrorReindex);
 
             // A new collection is handed over each time, so the control never holds the caller's
             // list instance.
-            tlc.setData(new ObservableCollection<EventLogTable>(targetEventLogTableList), isEnabledArchive, existRestoreError, isArchiveDataPathAccess);
+            tlc.setData(new ObservableCollection<EventLogTable>(targetEventLogTableList), isEnabledArchive, isRequireReindex, isArchiveDataPathAccess);
         }
 
         /// <summary>
@@ -483,8 +483,7 @@ namespace Layout.DataManage
                 // クライアント側でDB情報からアーカイブ情報を取得する為。
                 if ((ei.MethodCode.Equals("SS10") && ei.Code.Equals("03")) || (ei.MethodCode.Equals("SS10") && ei.Code.Equals("04")))
                 {
-                    string errorMessage = ei.Message;
-                    WindowUtility.ShowCautionMessageBox("注意", errorMessage);
+                    WindowUtility.ShowCautionMessageBox("注意", ei.Message);
                 }
                 else
                 {
@@ -661,13 +660,13 @@ namespace Layout.DataManage
                     }
                 }
 
-                // isDeleted ends up true when the user agreed to restore the detection tables,
-                // whichever dialog was shown.
-                bool isDeleted = false;
+                // isRestoreConfirmed ends up true when the user agreed to restore the detection
+                // tables, whichever dialog was shown.
+                bool isRestoreConfirmed = false;
                 if (applicableList.Count() > 0)
                 {
-                    isDeleted = ConfirmationMessages.MakeAboutCheckRestoreTableMonitor1(Common.Utility.ConvertUniSizetFromFileSize(recoreSize + deleteSize));
-                    if (isDeleted)
+                    isRestoreConfirmed = ConfirmationMessages.MakeAboutCheckRestoreTableMonitor1(Common.Utility.ConvertUniSizetFromFileSize(recoreSize + deleteSize));
+                    if (isRestoreConfirmed)
                     {
                         if (((ManagedDBDataInfo)DBSavedDestinationInfo.DataContext)._DataStorageRemainingAmount < (recoreSize + deleteSize))
                         {
@@ -682,15 +681,15 @@ namespace Layout.DataManage
                     {
                         // If the combined restore is declined, the detection tables alone are
                         // offered at their own size.
-                        isDeleted = ConfirmationMessages.MakeAboutCheckRestoreTableData(Common.Utility.ConvertUniSizetFromFileSize(recoreSize));
+                        isRestoreConfirmed = ConfirmationMessages.MakeAboutCheckRestoreTableData(Common.Utility.ConvertUniSizetFromFileSize(recoreSize));
                     }
                 }
                 else
                 {
-                    isDeleted = ConfirmationMessages.MakeAboutCheckRestoreTableData(Common.Utility.ConvertUniSizetFromFileSize(recoreSize));
+                    isRestoreConfirmed = ConfirmationMessages.MakeAboutCheckRestoreTableData(Common.Utility.ConvertUniSizetFromFileSize(recoreSize));
                 }
 
-                if (isDeleted)
+                if (isRestoreConfirmed)
                 {
                     try
                     {
@@ -716,8 +715,7 @@ namespace Layout.DataManage
                         // クライアント側でDB情報からアーカイブ情報を取得する為。
                         if ((ei.MethodCode.Equals("AM20") && ei.Code.Equals("03")) || (ei.MethodCode.Equals("AM20") && ei.Code.Equals("04")))
                         {
-                            string errorMessage = ei.Message;
-                            WindowUtility.ShowCautionMessageBox("注意", errorMessage);
+                            WindowUtility.ShowCautionMessageBox("注意", ei.Message);
                         }
                         else
                         {

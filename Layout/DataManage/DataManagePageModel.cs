@@ -8,16 +8,16 @@ namespace Layout.DataManage
         /// <summary>
         /// 選択されているタブの番号
         /// </summary>
-        private int selectedContents = 0;
+        private int selectedTabNumber = 0;
         /// <summary>
         /// 選択されているタブの番号 プロパティ
         /// </summary>
         public int SelectedTabNumber
         {
-            get { return selectedContents; }
+            get { return selectedTabNumber; }
             // The setter raises PropertyChanged on every assignment, even when the value is
             // unchanged.
-            set { selectedContents = value; OnPropertyChanged("SelectedTabNumber"); }
+            set { selectedTabNumber = value; OnPropertyChanged("SelectedTabNumber"); }
         }
         /// <summary>
         /// アーカイブの棒グラフを表示するかどうか
