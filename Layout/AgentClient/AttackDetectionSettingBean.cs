@@ -72,8 +72,7 @@ namespace Layout.AgentClient
         /// <returns></returns>
         public AttackDetectionSettingBean copyObj()
         {
-            AttackDetectionSettingBean ret = (AttackDetectionSettingBean)MemberwiseClone();
-            return ret;
+            return (AttackDetectionSettingBean)MemberwiseClone();
         }
 
         [Browsable(false)]

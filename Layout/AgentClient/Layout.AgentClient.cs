@@ -496,8 +496,7 @@ namespace Layout.AgentClient
 		public int[] GetVersionOfAgent()
 		{
 			// This needs a completed Login. It returns the access info's array itself, not a copy.
-			int[] ver = appAccessInf.Version;
-			return ver;
+			return appAccessInf.Version;
 		}
 
 		private void MakeAgentClientAddress()

@@ -132,8 +132,7 @@ namespace Layout.Utility.Behavior
         /// <returns>true:数値入力用処理、false:処理しない</returns>
         public static bool GetIsNumericInput(DependencyObject dependencyObject)
         {
-            bool isNumericInput = (bool)dependencyObject.GetValue(IsNumericInputProperty);
-            return isNumericInput;
+            return (bool)dependencyObject.GetValue(IsNumericInputProperty);
         }
         /// <summary>
         /// IsNumericInputプロパティセッター
@@ -153,8 +152,7 @@ namespace Layout.Utility.Behavior
         /// <returns>true:数値入力用処理、false:処理しない</returns>
         public static bool GetIsHourInput(DependencyObject dependencyObject)
         {
-            bool isHourInput = (bool)dependencyObject.GetValue(IsHourInputProperty);
-            return isHourInput;
+            return (bool)dependencyObject.GetValue(IsHourInputProperty);
         }
         /// <summary>
         /// IsHourInputプロパティセッター
@@ -174,8 +172,7 @@ namespace Layout.Utility.Behavior
         /// <returns>true:数値入力用処理、false:処理しない</returns>
         public static bool GetIsTimeInput(DependencyObject dependencyObject)
         {
-            bool isTimeInput = (bool)dependencyObject.GetValue(IsTimeInputProperty);
-            return isTimeInput;
+            return (bool)dependencyObject.GetValue(IsTimeInputProperty);
         }
         /// <summary>
         /// IsTimeInputプロパティセッター

@@ -154,8 +154,7 @@ namespace Layout.Utility.Behavior
         public static string GetPlaceHolderText(DependencyObject dependencyObject)
         {
             // Returns null when no text is set, and the label then shows nothing.
-            string placeHolderText = dependencyObject.GetValue(PlaceHolderTextProperty) as string;
-            return placeHolderText;
+            return dependencyObject.GetValue(PlaceHolderTextProperty) as string;
         }
         /// <summary>
         /// PlaceHolderTextプロパティのstring値セッター
@@ -175,8 +174,7 @@ namespace Layout.Utility.Behavior
         /// <returns>プロパティ「Foreground」のBrush値</returns>
         public static Brush GetForeground(DependencyObject dependencyObject)
         {
-            Brush foreground = dependencyObject.GetValue(ForegroundProperty) as Brush;
-            return foreground;
+            return dependencyObject.GetValue(ForegroundProperty) as Brush;
         }
         /// <summary>
         /// ForegroundプロパティのBrush値セッター
@@ -196,8 +194,7 @@ namespace Layout.Utility.Behavior
         /// <returns>プロパティ「Background」のBrush値</returns>
         public static Brush GetBackground(DependencyObject dependencyObject)
         {
-            Brush background = dependencyObject.GetValue(BackgroundProperty) as Brush;
-            return background;
+            return dependencyObject.GetValue(BackgroundProperty) as Brush;
         }
         /// <summary>
         /// BackgroundプロパティのBrush値セッター

@@ -28,9 +28,7 @@ namespace Layout.Utility.Converter
             // Enum.Parse throws ArgumentException if the parameter does not name a member of
             // value's type; the match is case-sensitive.
             object parameterValue = Enum.Parse(value.GetType(), parameterString);
-            bool result = parameterValue.Equals(value);
-
-            return result;
+            return parameterValue.Equals(value);
         }
 
         /// <summary>
@@ -51,9 +49,7 @@ namespace Layout.Utility.Converter
             }
 
             // targetType must be the enum type of the source property, or Enum.Parse throws.
-            object parameterValue = Enum.Parse(targetType, parameterString);
-
-            return parameterValue;
+            return Enum.Parse(targetType, parameterString);
         }
     }
 }

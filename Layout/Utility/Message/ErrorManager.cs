@@ -948,7 +948,7 @@ namespace Layout.Utility.Message
                       AgentClientManager.getInstance().GetLoginCtrlClient().getVersion();
 
                     // エラー例外の作成
-                    exception = MakeAboutAgentServiceSessionTimeoutError(occurrenceLocation, (Exception)causeOfProblem);
+                    exception = MakeAboutAgentServiceSessionTimeoutError(occurrenceLocation, causeOfProblem);
 
                     // ログの出力
                     Logger.Error(
@@ -969,7 +969,7 @@ namespace Layout.Utility.Message
                     // エージェント未起動エラー想定。
 
                     // エラー例外の作成
-                    exception = MakeAboutAgentEndPointNotFound(occurrenceLocation, (Exception)causeOfProblem);
+                    exception = MakeAboutAgentEndPointNotFound(occurrenceLocation, causeOfProblem);
 
                     // ログの出力
                     Logger.Error(
@@ -1022,7 +1022,7 @@ namespace Layout.Utility.Message
                       AgentClientManager.getInstance().GetLoginCtrlClient().getVersion();
                     
                     // エラー例外の作成
-                    exception = MakeAboutAgentServiceSessionTimeoutError(occurrenceLocation, (Exception)causeOfProblem);
+                    exception = MakeAboutAgentServiceSessionTimeoutError(occurrenceLocation, causeOfProblem);
                     
                     // ログの出力
                     Logger.Error(
@@ -1042,7 +1042,7 @@ namespace Layout.Utility.Message
                     // エージェント未起動エラー想定。
                     
                     // エラー例外の作成
-                    exception = MakeAboutBetweenAgentAndViewerComunicationError(occurrenceLocation, (Exception)causeOfProblem);
+                    exception = MakeAboutBetweenAgentAndViewerComunicationError(occurrenceLocation, causeOfProblem);
 
                     // ログの出力
                     Logger.Error(
@@ -1161,7 +1161,7 @@ namespace Layout.Utility.Message
                           AgentClientManager.getInstance().GetLoginCtrlClient().getVersion();
 
                         // 通信できた場合はセッションタイムアウトエラーとする
-                        throw MakeAboutAgentServiceSessionTimeoutError(occurrenceLocation, (Exception)causeOfProblem);
+                        throw MakeAboutAgentServiceSessionTimeoutError(occurrenceLocation, causeOfProblem);
                     }
                     catch (VauditUIException)
                     {

@@ -13,9 +13,7 @@ namespace Layout.Utility.Message
         {
             // The result starts with a newline and puts the message before the code, e.g. ("E01",
             // "Failed") gives "\nFailed\nE01".
-            string errorMessage = string.Format("\n{0}\n{1}", message, errorCode);
-
-            return errorMessage;
+            return string.Format("\n{0}\n{1}", message, errorCode);
         }
 
         /// <summary> エラーメッセージボックスを表示する </summary>
