@@ -44,12 +44,12 @@ namespace Layout.AgentClient {
 
         private string MakeErrorMessage() {
             string formattedMessage = "";
-            Orega.Audit.Message.WarnObstacleMessage message = Orega.Audit.Message.WarnObstacleMessage.getDefault();
+            Orega.Audit.Message.WarnObstacleMessage formatter = Orega.Audit.Message.WarnObstacleMessage.getDefault();
             int job_type = (int)( this.JobType );
             int ret_code = this.ret_code;
             string code_ext = this.code_ext;
-            string message1 = this.message;
-            formattedMessage = message.getFormattedMessage( job_type, ret_code, code_ext, message1 );
+            string messageText = this.message;
+            formattedMessage = formatter.getFormattedMessage( job_type, ret_code, code_ext, messageText );
             return formattedMessage;
         }
 

@@ -18,16 +18,16 @@ namespace Layout.Utility {
         /// </summary>
         /// <returns></returns>
         public static string GetVersionInfo() {
-            string ret1 = "";
+            string versionInfo = "";
 
             // This reads the assembly that holds this class, not the one that started the process,
             // so moving the class into another assembly changes the version shown.
             Assembly assembly = Assembly.GetExecutingAssembly();
             Version ver = assembly.GetName().Version;
 
-            ret1 = ver.Major.ToString() + "." + ver.Minor.ToString() + "." + ver.Build.ToString(); ;
+            versionInfo = ver.Major.ToString() + "." + ver.Minor.ToString() + "." + ver.Build.ToString(); ;
 
-            return (ret1);
+            return (versionInfo);
         }
         #endregion
         #region public static string GetViewerVersionInfo()　- ビューワー Version Info を取得
@@ -37,12 +37,12 @@ namespace Layout.Utility {
         /// </summary>
         /// <returns></returns>
         public static string GetViewerVersionInfo() {
-            string ret1 = "";
+            string versionInfo = "";
 
             // The space after the title separates it from the numbers.
-            ret1 = "VVAULT AUDIT Viewer " + GetVersionInfo();
+            versionInfo = "VVAULT AUDIT Viewer " + GetVersionInfo();
 
-            return (ret1);
+            return (versionInfo);
         }
         #endregion
         #endregion

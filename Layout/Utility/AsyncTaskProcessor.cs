@@ -396,10 +396,10 @@ namespace Layout.Utility
                 Task task = MakeAsyncTask();
 
                 //正常終了時のメソッドを登録
-                task.ContinueWith((Task) => CompleteMethod(ManageOfCancel.Token), CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, scheduler);
+                task.ContinueWith((antecedent) => CompleteMethod(ManageOfCancel.Token), CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, scheduler);
 
                 //処理キャンセル時のメソッドを登録
-                task.ContinueWith((Task) => CancelMethod(this), CancellationToken.None, TaskContinuationOptions.OnlyOnCanceled, scheduler);
+                task.ContinueWith((antecedent) => CancelMethod(this), CancellationToken.None, TaskContinuationOptions.OnlyOnCanceled, scheduler);
 
                 //例外発生時のメソッドを登録
                 if(FaulteMethod != null)
@@ -407,7 +407,7 @@ namespace Layout.Utility
                     // This is registered only if a fault callback exists when Execution runs.
                     // Fault hooks added after Execution are never called. Without this
                     // continuation, an exception in the run method is not passed to any callback.
-                    task.ContinueWith((Task) => FaulteMethod(Task, ManageOfCancel.Token), CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, scheduler);
+                    task.ContinueWith((antecedent) => FaulteMethod(antecedent, ManageOfCancel.Token), CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, scheduler);
                 }
 
                 //処理完了通知
@@ -418,7 +418,7 @@ namespace Layout.Utility
 
                 // No scheduler is given here, so this runs whatever the outcome and is not bound
                 // to the UI context, unlike the callbacks above.
-                task.ContinueWith((Task) => asyncEndProcess());
+                task.ContinueWith((antecedent) => asyncEndProcess());
             }
         }
 

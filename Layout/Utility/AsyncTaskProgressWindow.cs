@@ -18,7 +18,7 @@ namespace Layout.Utility
         /// <summary>
         /// 非同期処理実行管理
         /// </summary>
-        private AsyncTaskProcessor AsyncAgent { get; set; }
+        private AsyncTaskProcessor AsyncProcessor { get; set; }
 
         /// <summary>
         /// 正常に終了したか
@@ -40,7 +40,7 @@ namespace Layout.Utility
             this.ParentWindow = parentWindow;
 
             //非同期処理実行管理の生成
-            this.AsyncAgent = new AsyncTaskProcessor(runMethodNoraml, completeMethod, cancelMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
+            this.AsyncProcessor = new AsyncTaskProcessor(runMethodNoraml, completeMethod, cancelMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
 
             //処理追加
             AddEndProcessOfCompleteProcess();
@@ -66,7 +66,7 @@ namespace Layout.Utility
             this.ParentWindow = parentWindow;
 
             //非同期処理実行管理の生成
-            this.AsyncAgent = new AsyncTaskProcessor(runMethodNoraml, completeMethod, immediatelyAfterCancelMethod, cancelMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
+            this.AsyncProcessor = new AsyncTaskProcessor(runMethodNoraml, completeMethod, immediatelyAfterCancelMethod, cancelMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
 
             //処理追加
             AddEndProcessOfCompleteProcess();
@@ -92,7 +92,7 @@ namespace Layout.Utility
             this.ParentWindow = parentWindow;
 
             //非同期処理実行管理の生成
-            this.AsyncAgent = new AsyncTaskProcessor(runMethodNoraml, completeMethod, cancelMethod, faulteMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
+            this.AsyncProcessor = new AsyncTaskProcessor(runMethodNoraml, completeMethod, cancelMethod, faulteMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
 
             //処理追加
             AddEndProcessOfCompleteProcess();
@@ -119,7 +119,7 @@ namespace Layout.Utility
             this.ParentWindow = parentWindow;
 
             //非同期処理実行管理の生成
-            this.AsyncAgent = new AsyncTaskProcessor(runMethodNoraml, completeMethod, immediatelyAfterCancelMethod, cancelMethod, faulteMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
+            this.AsyncProcessor = new AsyncTaskProcessor(runMethodNoraml, completeMethod, immediatelyAfterCancelMethod, cancelMethod, faulteMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
 
             //処理追加
             AddEndProcessOfCompleteProcess();
@@ -146,7 +146,7 @@ namespace Layout.Utility
             this.ParentWindow = parentWindow;
 
             //非同期処理実行管理の生成
-            this.AsyncAgent = new AsyncTaskProcessor(runMethodThereUseObject, useObject, completeMethod, cancelMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
+            this.AsyncProcessor = new AsyncTaskProcessor(runMethodThereUseObject, useObject, completeMethod, cancelMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
 
             //処理追加
             AddEndProcessOfCompleteProcess();
@@ -173,7 +173,7 @@ namespace Layout.Utility
             this.ParentWindow = parentWindow;
 
             //非同期処理実行管理の生成
-            this.AsyncAgent = new AsyncTaskProcessor(runMethodThereUseObject, useObject, completeMethod, immediatelyAfterCancelMethod, cancelMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
+            this.AsyncProcessor = new AsyncTaskProcessor(runMethodThereUseObject, useObject, completeMethod, immediatelyAfterCancelMethod, cancelMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
 
             //処理追加
             AddEndProcessOfCompleteProcess();
@@ -199,7 +199,7 @@ namespace Layout.Utility
             this.ParentWindow = parentWindow;
 
             //非同期処理実行管理の生成
-            this.AsyncAgent = new AsyncTaskProcessor(runMethodThereUseObject, useObject, completeMethod, cancelMethod, faulteMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
+            this.AsyncProcessor = new AsyncTaskProcessor(runMethodThereUseObject, useObject, completeMethod, cancelMethod, faulteMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
 
             //処理追加
             AddEndProcessOfCompleteProcess();
@@ -228,7 +228,7 @@ namespace Layout.Utility
             this.ParentWindow = parentWindow;
 
             //非同期処理実行管理の生成
-            this.AsyncAgent = new AsyncTaskProcessor(runMethodThereUseObject, useObject, completeMethod, immediatelyAfterCancelMethod, cancelMethod, faulteMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
+            this.AsyncProcessor = new AsyncTaskProcessor(runMethodThereUseObject, useObject, completeMethod, immediatelyAfterCancelMethod, cancelMethod, faulteMethod, Utility.AsyncTaskProcessor.ProcessMethod.Normal, isStopConfirmation);
 
             //処理追加
             AddEndProcessOfCompleteProcess();
@@ -252,7 +252,7 @@ namespace Layout.Utility
             IsSuccessful = false;
 
             //非同期処理開始
-            this.AsyncAgent.Execution();
+            this.AsyncProcessor.Execution();
 
             //サブウィンドウを親ウィンドウに関連付けて表示する
             WindowUtility.ShowSubWindow(this.ParentWindow, this);
@@ -294,7 +294,7 @@ namespace Layout.Utility
             };
 
             //変更
-            AsyncAgent.AddEndProcessOfCompleteProcessWith(addProcess);
+            AsyncProcessor.AddEndProcessOfCompleteProcessWith(addProcess);
         }
 
 
@@ -312,7 +312,7 @@ namespace Layout.Utility
             };
 
             //変更
-            AsyncAgent.AddEndProcessOfCancelProcessWith(addProcess);
+            AsyncProcessor.AddEndProcessOfCancelProcessWith(addProcess);
         }
 
 
@@ -330,7 +330,7 @@ namespace Layout.Utility
             };
 
             //変更
-            AsyncAgent.AddEndProcessOfFaulteProcessWith(addProcess);
+            AsyncProcessor.AddEndProcessOfFaulteProcessWith(addProcess);
         }
         
 
@@ -352,7 +352,7 @@ namespace Layout.Utility
 
             // This must come after the success and failure hooks are added. "Before" additions go
             // to the front, so Close still runs first even though it is added last.
-            AsyncAgent.AddEndProcessBeforeWith(addProcess);
+            AsyncProcessor.AddEndProcessBeforeWith(addProcess);
         }
 
 
@@ -364,7 +364,7 @@ namespace Layout.Utility
             // Depending on the stop-confirmation flag, this either asks the user or cancels at
             // once. While a cancel is already pending, a further request only shows the
             // stop-processing message.
-            AsyncAgent.Cancel();
+            AsyncProcessor.Cancel();
         }
     }
 }

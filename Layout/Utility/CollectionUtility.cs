@@ -19,9 +19,9 @@ namespace Layout.Utility
             // Each element is added on its own, so the collection raises one change notification
             // per item rather than one for the whole range. A null sourceList throws before
             // anything is added.
-            sourceList.ForEach((cnt) =>
+            sourceList.ForEach((item) =>
             {
-                targetCollection.Add(cnt);
+                targetCollection.Add(item);
             });
         }
 
@@ -44,9 +44,9 @@ namespace Layout.Utility
             // index, which pushes the earlier ones back. For example, with source [a, b, c] the
             // temporary list is [c, b, a]. Inserting those at index 1 of [x, y] gives [x, c, y],
             // then [x, b, c, y], then [x, a, b, c, y], which keeps the source order.
-            sourceList.ForEach((cnt) =>
+            sourceList.ForEach((item) =>
             {
-                tmpCollection.Insert(0, cnt);
+                tmpCollection.Insert(0, item);
             });
 
             //挿入コレクション作成した値を指定位置に挿入
