@@ -172,7 +172,7 @@ namespace AgentServer
         }
 
         /// <summary>
-        /// 指定のテーブル。ない場合はmethodCodeとcodeのエラー。
+        /// 指定のルールがない場合のエラー(methodCodeとコード02)。
         /// </summary>
         private static System.ServiceModel.FaultException<ErrorInfo> RuleNotFound(string methodCode, string ruleID)
         {
