@@ -404,9 +404,8 @@ namespace Layout.Utility
                 //例外発生時のメソッドを登録
                 if(FaulteMethod != null)
                 {
-                    // This is registered only if a fault callback exists when Execution runs.
-                    // Fault hooks added after Execution are never called. Without this
-                    // continuation, an exception in the run method is not passed to any callback.
+                    // ComplementMethod has filled FaulteMethod, so this is always registered.
+                    // Fault hooks added after Execution are never called.
                     task.ContinueWith((antecedent) => FaulteMethod(antecedent, ManageOfCancel.Token), CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, scheduler);
                 }
 
@@ -667,8 +666,8 @@ namespace Layout.Utility
         {
             //処理追加
             AddEndProcessOfCompleteProcessWith(addMethod);
-            // The fault step is added only if a fault callback already exists. Otherwise the run
-            // has no fault continuation, and the added action would not run on a fault.
+            // The complete step has filled every callback, the fault one included, so the fault
+            // step is always added.
             AddEndProcessOfCancelProcessWith(addMethod);
 
             //例外発生時の有無
@@ -694,8 +693,7 @@ namespace Layout.Utility
         {
             //処理追加
             AddEndProcessOfBeforeCompleteProcessWith(addMethod);
-            // Same rule as the "after" variant: without a fault callback, nothing is added for the
-            // fault path.
+            // Same rule as the "after" variant: the fault step is always added.
             AddEndProcessOfBeforeCancelProcessWith(addMethod);
 
             //例外発生時の有無
@@ -726,8 +724,8 @@ namespace Layout.Utility
             }
 
             // Every slot is filled, even those of the run type not in use, so later composition
-            // and invocation never see a null delegate. FaulteMethod is left alone on purpose,
-            // because its null value decides whether a fault continuation is registered.
+            // and invocation never see a null delegate. FaulteMethod is filled too, so a fault
+            // always reaches the end steps added by AddEndProcessWith and AddEndProcessBeforeWith.
             if (RunMethodThereUseObject == null)
             {
                 RunMethodThereUseObject = new Action<Object, CancellationToken>((useObject, cancellationToken) => { });
@@ -741,6 +739,11 @@ namespace Layout.Utility
             if (CancelMethod == null)
             {
                 CancelMethod = new Action<AsyncTaskProcessor>((asyncTaskProcessor) => { });
+            }
+
+            if (FaulteMethod == null)
+            {
+                FaulteMethod = new Action<Task, CancellationToken>((task, cancellationToken) => { });
             }
 
             // CancelWithWithoutConfirmation calls this delegate directly. It must be filled by

@@ -339,8 +339,8 @@ namespace Layout.Utility
         /// </summary>
         private void AddEndProcess()
         {
-            // This is placed in front of the complete, cancel and fault callbacks (the fault one
-            // only when a fault callback is set). The window therefore closes before any caller
+            // This is placed in front of the complete, cancel and fault callbacks, the fault one
+            // included when the caller gave none. The window therefore closes before any caller
             // callback runs.
             Action addProcess = () =>
             {

@@ -190,7 +190,7 @@ namespace Layout.Tests
         private enum Outcome { Success, Cancel, Fault }
 
         /// <summary>Runs one job to the given outcome and returns the callbacks in the order they ran.</summary>
-        private static List<string> Run(Outcome outcome)
+        private static List<string> Run(Outcome outcome, bool withFaultCallback = true)
         {
             var log = new List<string>();
             var started = new ManualResetEventSlim();
@@ -203,33 +203,34 @@ namespace Layout.Tests
             try
             {
                 AsyncTaskProcessor processor = null;
-                processor = new AsyncTaskProcessor(
-                    (useObject, token) =>
+                Action<object, CancellationToken> run = (useObject, token) =>
+                {
+                    // As the jobs do: whatever goes wrong is handed to the window's judge, which throws it on.
+                    try
                     {
-                        // As the jobs do: whatever goes wrong is handed to the window's judge, which throws it on.
-                        try
+                        Assert.NotEqual(uiThread, Thread.CurrentThread.ManagedThreadId);
+                        lock (log) log.Add("run:" + useObject);
+                        started.Set();
+                        if (outcome == Outcome.Fault) throw new FaultException("セッション切れ");
+                        if (outcome == Outcome.Cancel)
                         {
-                            Assert.NotEqual(uiThread, Thread.CurrentThread.ManagedThreadId);
-                            lock (log) log.Add("run:" + useObject);
-                            started.Set();
-                            if (outcome == Outcome.Fault) throw new FaultException("セッション切れ");
-                            if (outcome == Outcome.Cancel)
-                            {
-                                token.WaitHandle.WaitOne(10000);
-                                token.ThrowIfCancellationRequested();
-                            }
+                            token.WaitHandle.WaitOne(10000);
+                            token.ThrowIfCancellationRequested();
                         }
-                        catch (Exception ex)
-                        {
-                            ErrorManager.JudgeMainOperationWindowAsyncError("処理中", ex);
-                        }
-                    },
-                    "対象",
-                    token => OnUi("complete"),
-                    () => { lock (log) log.Add("immediately"); },
-                    p => { Assert.Same(processor, p); OnUi("cancel"); },
-                    (task, token) => OnUi("fault:" + ((VauditUIException)task.Exception.InnerException).ErrorCode + (ErrorManager.JudgeMainOperationWindowAsyncError(false, task, "詳細") ? ":logout" : "")),
-                    AsyncTaskProcessor.ProcessMethod.AlwaysAsync, false);
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorManager.JudgeMainOperationWindowAsyncError("処理中", ex);
+                    }
+                };
+                Action<CancellationToken> complete = token => OnUi("complete");
+                Action immediately = () => { lock (log) log.Add("immediately"); };
+                Action<AsyncTaskProcessor> cancel = p => { Assert.Same(processor, p); OnUi("cancel"); };
+                processor = withFaultCallback
+                    ? new AsyncTaskProcessor(run, "対象", complete, immediately, cancel,
+                        (task, token) => OnUi("fault:" + ((VauditUIException)task.Exception.InnerException).ErrorCode + (ErrorManager.JudgeMainOperationWindowAsyncError(false, task, "詳細") ? ":logout" : "")),
+                        AsyncTaskProcessor.ProcessMethod.AlwaysAsync, false)
+                    : new AsyncTaskProcessor(run, "対象", complete, immediately, cancel, AsyncTaskProcessor.ProcessMethod.AlwaysAsync, false);
                 processor.AddEndProcessBeforeWith(() => OnUi("before"));
                 processor.AddEndProcessWith(() => OnUi("after"));
 
@@ -259,6 +260,8 @@ namespace Layout.Tests
             Assert.Equal(new[] { "run:対象", "before", "complete", "after" }, Run(Outcome.Success));
             Assert.Equal(new[] { "run:対象", "immediately", "before", "cancel", "after" }, Run(Outcome.Cancel));
             Assert.Equal(new[] { "run:対象", "before", "fault:[UICommon0008]:logout", "after" }, Run(Outcome.Fault));
+            // Built without a fault callback, a fault still reaches the end steps (the progress window's Close).
+            Assert.Equal(new[] { "run:対象", "before", "after" }, Run(Outcome.Fault, withFaultCallback: false));
         }
     }
 

@@ -31,7 +31,8 @@ namespace Layout.Tests
             // the managed servers point at the stand-in itself, so that they are connected
             int port = StandInAgentServer.FindFreePort("127.0.0.1");
             string accessPoint = "127.0.0.1:" + port;
-            StandInSettings settings = new StandInSettings { Address = "127.0.0.1", Port = port };
+            // 14 days of records: two whole recorded weeks before the current one, on any weekday
+            StandInSettings settings = new StandInSettings { Address = "127.0.0.1", Port = port, AuditDays = 14 };
             settings.Accounts.Add(new AccountSetting { Name = ACCOUNT, Password = PASSWORD });
             settings.Domain = new DomainAccountSetting { Name = DOMAIN, UserName = DOMAIN_USER, Password = DOMAIN_PASSWORD };
             settings.ManagedServers.Add(new ManagedServerSetting { Id = SERVER_1, Name = "FileServer01", AccessPoint = accessPoint, UserName = "Administrator", Password = "fs01-pass" });
